@@ -1,0 +1,17 @@
+namespace WPFContrib
+{
+    using System.Windows;
+
+    /// <summary>
+    /// Interaction logic for App.xaml
+    /// </summary>
+    public partial class App : Application
+    {
+        /// <summary>
+        /// The main window opens through StartupUri in App.xaml, not here.
+        /// </summary>
+        public App()
+        {
+        }
+    }
+}
