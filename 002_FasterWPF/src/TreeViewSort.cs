@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 
-using CommonExt;
+using static FasterWPF.CommonExt;
 
 
 namespace FasterWPF

@@ -1,0 +1,75 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace FasterWPF
+{
+    public static class Helpers
+    {
+        /// <summary>
+        /// Where a dialog puts the keyboard focus: at once, after a delay, or (ListBox) nowhere new.
+        /// </summary>
+        public enum SetFocus { Immediate, Delayed, ListBox }
+
+        /// <summary>
+        /// Lines of text in each list or combo item.
+        /// </summary>
+        public enum ItemTextRows { Single, Double }
+
+        public static T Cast<T>(this object source)
+        {
+            return (T)source;
+        }
+
+        /// <summary>
+        /// Prints the element on the printer the user picks; description names the print job.
+        /// </summary>
+        public static void PrintFrameworkElement(FrameworkElement element, string description)
+        {
+            PrintDialog printDialog = new PrintDialog();
+            if (printDialog.ShowDialog() == true)
+            {
+                printDialog.PrintVisual(element, description);
+            }
+        }
+    }
+
+    public static class IterHelpers
+    {
+        /// <summary>
+        /// Calls the action with 0 to count - 1.
+        /// </summary>
+        public static void ApplyLoop(this int count, Action<int> action)
+        {
+            0.ApplyLoop(count, action);
+        }
+
+        /// <summary>
+        /// Calls the action with start to endExclusive - 1.
+        /// </summary>
+        public static void ApplyLoop(this int start, int endExclusive, Action<int> action)
+        {
+            for (int i = start; i < endExclusive; i++)
+            {
+                action(i);
+            }
+        }
+
+        public static T Apply<T>(T source, Func<T, T> action)
+        {
+            return action(source);
+        }
+    }
+
+    /// <summary>
+    /// A deferred binding chain: the parent, the composite key and the bindings to run on the
+    /// composite's ContentControl once it is built.
+    /// </summary>
+    public class InnerChain<T> : Tuple<T, string, System.Collections.Generic.List<Func<ContentControl, ContentControl>>> where T : FrameworkElement
+    {
+        public InnerChain(T item1, string item2, System.Collections.Generic.List<Func<ContentControl, ContentControl>> item3)
+            : base(item1, item2, item3)
+        {
+        }
+    }
+}

@@ -1,0 +1,297 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace FasterWPF
+{
+    /// <summary>
+    /// IParent of a container that shows its item Borders in order in one collection (Children or
+    /// Items). It sorts them as WrapPanelParent does: the keys are ordered by the text of a cell,
+    /// and the Borders are taken out and put back in that order while the ordered key list is
+    /// rebuilt.
+    /// </summary>
+    public abstract class OrderedParent : IParent, ICanSort
+    {
+        protected abstract IList Items(object chain);
+
+        /// <summary>
+        /// Applies the placement args to an item Border before it is added.
+        /// </summary>
+        protected virtual void Place<T>(object chain, T args, Border itemToAdd)
+        {
+        }
+
+        public virtual object Add<T>(object chain, string key, T args, Border itemToAdd)
+        {
+            Place(chain, args, itemToAdd);
+            Items(chain).Add(itemToAdd);
+            return chain;
+        }
+
+        public virtual void Remove(object chain, string key, Border itemToRemove)
+        {
+            Items(chain).Remove(itemToRemove);
+            SettingsManager.GetIComposite((FrameworkElement)chain).RemoveFromChain(itemToRemove);
+        }
+
+        public Dictionary<string, object> RetrieveDictionary(object chain)
+        {
+            return ((FrameworkElement)chain).GetCompositeLookupDictionary();
+        }
+
+        public List<Border> RetrieveCollection(object chain)
+        {
+            return ((FrameworkElement)chain).GetCompositeLookupDictionary().Values.OfType<Border>().ToList();
+        }
+
+        public virtual void SetSelected(object chain, Border itemToSetAsSelected)
+        {
+        }
+
+        public void ClearCollection(object chain)
+        {
+            foreach (Border itemBorder in RetrieveCollection(chain))
+            {
+                Items(chain).Remove(itemBorder);
+            }
+        }
+
+        public void BeforeSortCollection<T>(object chain, object args, int row, int column, CommonExt.SortOrder sortOrder, CommonExt.SortControlType sortControlType) where T : FrameworkElement
+        {
+            Dictionary<string, object> childLookupDict = ((FrameworkElement)chain).GetChildLookupDictionary();
+            IEnumerable<string> sortedKeys;
+            switch (SortDataType(args, false))
+            {
+                case CommonExt.SortDataType.DateTime:
+                    sortedKeys = CommonInternalExt.PerformSortOfKeysLevelOneDateTime<T>(row, column, sortOrder, childLookupDict, null, sortControlType);
+                    break;
+                case CommonExt.SortDataType.Decimal:
+                    sortedKeys = CommonInternalExt.PerformSortOfKeysLevelOneDecimal<T>(row, column, sortOrder, childLookupDict, null, sortControlType);
+                    break;
+                case CommonExt.SortDataType.Integer:
+                    sortedKeys = CommonInternalExt.PerformSortOfKeysLevelOneInteger<T>(row, column, sortOrder, childLookupDict, null, sortControlType);
+                    break;
+                default:
+                    sortedKeys = CommonInternalExt.PerformSortOfKeysLevelOne<T>(row, column, sortOrder, childLookupDict, null, sortControlType);
+                    break;
+            }
+            Reorder(chain, sortedKeys.ToList());
+        }
+
+        public void BeforeSortCollection1Then2<T>(object chain, object args, int row, int column, int row2, int column2, CommonExt.SortOrder sortOrder, CommonExt.SortOrder sortOrder2, CommonExt.SortControlType sortControlType) where T : FrameworkElement
+        {
+            Dictionary<string, Tuple<object, object>> keyCollection = new Dictionary<string, Tuple<object, object>>();
+            CommonInternalExt.SetDefaultsForTextElementsAtRowCol<T>(chain, row, column, row2, column2, sortControlType,
+                ((FrameworkElement)chain).GetOrderedKeyList(), keyCollection, DefaultText(SortDataType(args, false)), DefaultText(SortDataType(args, true)));
+            IOrderedEnumerable<KeyValuePair<string, Tuple<object, object>>> sortedItems = CommonInternalExt.PerformSortOfKeysLevelTwo(chain, sortOrder, sortOrder2, keyCollection, null,
+                ClrType(SortDataType(args, false)), ClrType(SortDataType(args, true)));
+            Reorder(chain, sortedItems.Select(kvp => kvp.Key).ToList());
+        }
+
+        public void AfterSortCollection<T>(object chain) where T : FrameworkElement
+        {
+        }
+
+        private static CommonExt.SortDataType SortDataType(object args, bool second)
+        {
+            CommonExt.ISortArgs sortArgs = args as CommonExt.ISortArgs;
+            return sortArgs == null ? CommonExt.SortDataType.String : (second ? sortArgs.SortDataType2 : sortArgs.SortDataType);
+        }
+
+        /// <summary>
+        /// The text that stands in for an empty cell, one that parses as the data type.
+        /// </summary>
+        private static string DefaultText(CommonExt.SortDataType sortDataType)
+        {
+            switch (sortDataType)
+            {
+                case CommonExt.SortDataType.DateTime: return "1/1/1900";
+                case CommonExt.SortDataType.Decimal: return "0.00";
+                case CommonExt.SortDataType.Integer: return "0";
+                default: return "";
+            }
+        }
+
+        private static Type ClrType(CommonExt.SortDataType sortDataType)
+        {
+            switch (sortDataType)
+            {
+                case CommonExt.SortDataType.DateTime: return typeof(DateTime);
+                case CommonExt.SortDataType.Decimal: return typeof(decimal);
+                case CommonExt.SortDataType.Integer: return typeof(int);
+                default: return typeof(string);
+            }
+        }
+
+        /// <summary>
+        /// Shows the composites in the order of sortedKeys, followed by any whose key the sort did
+        /// not return, and rebuilds the ordered key list to match.
+        /// </summary>
+        private void Reorder(object chain, List<string> sortedKeys)
+        {
+            FrameworkElement parent = (FrameworkElement)chain;
+            Dictionary<string, object> lookup = parent.GetCompositeLookupDictionary();
+            List<string> orderedKeys = parent.GetOrderedKeyList();
+            List<string> newOrder = sortedKeys.Where(lookup.ContainsKey).Distinct().ToList();
+            newOrder.AddRange(orderedKeys.Where(k => !newOrder.Contains(k)).ToList());
+            ClearCollection(chain);
+            foreach (string key in newOrder)
+            {
+                Items(chain).Add(lookup[key]);
+            }
+            orderedKeys.Clear();
+            orderedKeys.AddRange(newOrder);
+        }
+    }
+
+    /// <summary>
+    /// IParent of a Grid container: GridArgs give each item Border its row and column.
+    /// </summary>
+    public class GridParent : OrderedParent
+    {
+        protected override IList Items(object chain)
+        {
+            return ((Panel)chain).Children;
+        }
+
+        protected override void Place<T>(object chain, T args, Border itemToAdd)
+        {
+            if (args is GridArgs)
+            {
+                Grid.SetRow(itemToAdd, (args as GridArgs).Row);
+                Grid.SetColumn(itemToAdd, (args as GridArgs).Column);
+            }
+        }
+    }
+
+    /// <summary>
+    /// IParent of a StackPanel container; StackPanelArgs, when given, set the panel's orientation.
+    /// </summary>
+    public class StackPanelParent : OrderedParent
+    {
+        protected override IList Items(object chain)
+        {
+            return ((Panel)chain).Children;
+        }
+
+        protected override void Place<T>(object chain, T args, Border itemToAdd)
+        {
+            if (args is StackPanelArgs)
+            {
+                ((StackPanel)chain).Orientation = (args as StackPanelArgs).Orientation;
+            }
+        }
+    }
+
+    /// <summary>
+    /// IParent of a DockPanel container; DockArgs dock each item Border.
+    /// </summary>
+    public class DockPanelParent : OrderedParent
+    {
+        protected override IList Items(object chain)
+        {
+            return ((Panel)chain).Children;
+        }
+
+        protected override void Place<T>(object chain, T args, Border itemToAdd)
+        {
+            if (args is DockArgs)
+            {
+                DockPanel.SetDock(itemToAdd, (args as DockArgs).Dock);
+            }
+        }
+    }
+
+    /// <summary>
+    /// IParent of an ItemsControl container: each item Border is one of its Items.
+    /// </summary>
+    public class ItemsParent : OrderedParent
+    {
+        protected override IList Items(object chain)
+        {
+            return ((ItemsControl)chain).Items;
+        }
+    }
+
+    /// <summary>
+    /// IParent of a ContentControl container, which shows one item Border as its Content: adding
+    /// replaces the one there, and removing clears it.
+    /// </summary>
+    public class ContentParent : IParent
+    {
+        public object Add<T>(object chain, string key, T args, Border itemToAdd)
+        {
+            ((ContentControl)chain).Content = itemToAdd;
+            return chain;
+        }
+
+        public void Remove(object chain, string key, Border itemToRemove)
+        {
+            if (((ContentControl)chain).Content == itemToRemove)
+            {
+                ((ContentControl)chain).Content = null;
+            }
+            SettingsManager.GetIComposite((FrameworkElement)chain).RemoveFromChain(itemToRemove);
+        }
+
+        public Dictionary<string, object> RetrieveDictionary(object chain)
+        {
+            return ((FrameworkElement)chain).GetCompositeLookupDictionary();
+        }
+
+        public List<Border> RetrieveCollection(object chain)
+        {
+            return ((FrameworkElement)chain).GetCompositeLookupDictionary().Values.OfType<Border>().ToList();
+        }
+
+        public void SetSelected(object chain, Border itemToSetAsSelected)
+        {
+        }
+    }
+
+    /// <summary>
+    /// IParent of a CheckBox container: its one item Border is the CheckBox's Content.
+    /// </summary>
+    public class CheckBoxParent : ContentParent
+    {
+    }
+
+    /// <summary>
+    /// IParent of a Decorator container (such as AdornerDecorator): its one item Border is the
+    /// Child.
+    /// </summary>
+    public class DecoratorParent : IParent
+    {
+        public object Add<T>(object chain, string key, T args, Border itemToAdd)
+        {
+            ((Decorator)chain).Child = itemToAdd;
+            return chain;
+        }
+
+        public void Remove(object chain, string key, Border itemToRemove)
+        {
+            if (((Decorator)chain).Child == itemToRemove)
+            {
+                ((Decorator)chain).Child = null;
+            }
+            SettingsManager.GetIComposite((FrameworkElement)chain).RemoveFromChain(itemToRemove);
+        }
+
+        public Dictionary<string, object> RetrieveDictionary(object chain)
+        {
+            return ((FrameworkElement)chain).GetCompositeLookupDictionary();
+        }
+
+        public List<Border> RetrieveCollection(object chain)
+        {
+            return ((FrameworkElement)chain).GetCompositeLookupDictionary().Values.OfType<Border>().ToList();
+        }
+
+        public void SetSelected(object chain, Border itemToSetAsSelected)
+        {
+        }
+    }
+}
