@@ -1,4 +1,6 @@
 using FasterWPF;
+using FasterWPF.Selectors;
+using Selectors = FasterWPF.Selectors.Select;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -6,10 +6,8 @@ using System.Windows.Shapes;
 using FasterWPF;
 using FasterWPF.Dialogs;
 using FasterWPF.Selectors;
-using FasterWPFExtras.UserControls;
 using System.Windows;
 using Xceed.Wpf.Toolkit;
-using FasterWPFExtras.ViewModelHelpers;
 using MessageBox = System.Windows.MessageBox;
 
 namespace FasterWPFDemo

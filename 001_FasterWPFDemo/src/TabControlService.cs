@@ -164,7 +164,7 @@ namespace FasterWPFDemo
         {
             var tabItm3 = new TabItem();
             tabItm3.Name = "TabItem3";
-            tabItm3.Initialize(containerType: ContainerType.DP);
+            tabItm3.Initialize(containerType: ContainerType.DockPanel);
             // With LastChildFill on, the region, as the only child, fills the remaining space of
             // the tab.
             tabItm3.SetCompositeDockPanelLastChildFill(true);

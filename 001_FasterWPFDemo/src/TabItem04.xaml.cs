@@ -8,7 +8,6 @@ using System.Windows.Media;
 
 using FasterWPF;
 using FasterWPFDemo.UserControls;
-using FasterWPFExtras;
 
 using XColor = Xceed.Wpf.Toolkit.ColorPicker;
 using XDecimal = Xceed.Wpf.Toolkit.DecimalUpDown;
@@ -267,11 +266,11 @@ namespace FasterWPFDemo
                             // Without it, reordering could pop a message box for each selection
                             // change the sort causes.
                             temporarilyDisableSelectionChanged = true;
-                            // The counters in cell 0,0 are whole numbers, so AsInt with descending
+                            // The counters in cell 0,0 are whole numbers, so Integer with descending
                             // order puts 99 first and 0 last.
-                            TreeViewSort treeViewSortOnReturned = new TreeViewSort(CommonExt.SortDataType.AsInt);
+                            TreeViewSort treeViewSortOnReturned = new TreeViewSort(CommonExt.SortDataType.Integer);
                             trv.SortByText(treeViewSortOnReturned, 0, 0,
-                                        CommonExt.SortOrder.Desc, CommonExt.SortControlType.Editor);
+                                        CommonExt.SortOrder.Desc, CommonExt.SortControlType.TextBlock);
                             temporarilyDisableSelectionChanged = false;
                         })
                 .AddFlatButton(0, 3, 120d, 120d, "Sort Parent\n Nodes Asc\n As Text", Brushes.GhostWhite,
@@ -280,10 +279,10 @@ namespace FasterWPFDemo
                         {
                             temporarilyDisableSelectionChanged = true;
                             // Sorting as text compares strings, so for ascending order "10" comes
-                            // before "2". The AsInt buttons sort the same counters numerically.
-                            TreeViewSort treeViewSortOnReturned = new TreeViewSort(CommonExt.SortDataType.AsText);
+                            // before "2". The Integer buttons sort the same counters numerically.
+                            TreeViewSort treeViewSortOnReturned = new TreeViewSort(CommonExt.SortDataType.String);
                             trv.SortByText(treeViewSortOnReturned, 0, 0
-                                        , CommonExt.SortOrder.Asc, CommonExt.SortControlType.Editor);
+                                        , CommonExt.SortOrder.Asc, CommonExt.SortControlType.TextBlock);
                             temporarilyDisableSelectionChanged = false;
                         })
                 .AddFlatButton(0, 4, 120d, 120d, "Sort Parent\n Nodes Asc\n As Int", Brushes.GhostWhite,
@@ -291,9 +290,9 @@ namespace FasterWPFDemo
                 , (o, ev) =>
                 {
                     temporarilyDisableSelectionChanged = true;
-                    TreeViewSort treeViewSortOnReturned = new TreeViewSort(CommonExt.SortDataType.AsInt);
+                    TreeViewSort treeViewSortOnReturned = new TreeViewSort(CommonExt.SortDataType.Integer);
                     trv.SortByText(treeViewSortOnReturned, 0, 0
-                                , CommonExt.SortOrder.Asc, CommonExt.SortControlType.Editor);
+                                , CommonExt.SortOrder.Asc, CommonExt.SortControlType.TextBlock);
                     temporarilyDisableSelectionChanged = false;
                 })
                 .EndComposite<StackPanel, StackPanelArgs>(null);

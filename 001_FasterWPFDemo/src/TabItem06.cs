@@ -182,7 +182,7 @@ namespace FasterWPFDemo
         private void sortButton_Click(object sender, RoutedEventArgs e)
         {
             var panel = sender.Cast<FrameworkElement>().GetParentFromChildElement<DockPanel>();
-            panel.SortByText(0, 0, CommonExt.SortOrder.DESC, CommonExt.SortControlType.Label);
+            panel.SortByText(0, 0, CommonExt.SortOrder.Desc, CommonExt.SortControlType.Label);
         }
 
         private void my_MouseSingleClick(EventPattern<MouseButtonEventArgs> ve)

@@ -21,7 +21,7 @@ namespace FasterWPFDemo
     /// currency and percent boxes, flat buttons) and a DockPanel holding a ListBox of vacation photos with
     /// overlayed text.
     /// 
-    /// Examples shown on "TabItem1" include:
+    /// Examples shown on "TabItem01" include:
     /// 
     /// -  Use of the "composite generators" (AddChildrenInColumnRange, AddComposites, AddLabelsAndFields)
     /// -  Styling of border and ScrollViewer components of ListBox
@@ -34,7 +34,7 @@ namespace FasterWPFDemo
     /// -  Using "GroupBox" and adding the contemporary header to it
     /// 
     /// </summary>
-    public class TabItem1 : System.Windows.Controls.UserControl, UserControls.IUserControlGuid
+    public class TabItem01 : System.Windows.Controls.UserControl, UserControls.IUserControlGuid
     {
         private string _userCtlGuid;
         public string UserControlGuid
@@ -54,7 +54,7 @@ namespace FasterWPFDemo
         private ListBox myListBox;
         private List<Tuple<int, string, int>> tList;
 
-        public TabItem1()
+        public TabItem01()
         {
             ((UserControl)this).Initialize(ContainerType.ContentControlPanel);
             ((UserControl)this).BeginSettings().SetItemBorderColorAndThickness(Brushes.Gray, new Thickness(3))
@@ -783,7 +783,7 @@ namespace FasterWPFDemo
             myListBox.FilterByText1And2(1, 0, 1, 1, (tuple) => { return (tuple.Item1.Contains("Woods") || tuple.Item1.Contains("Desert") || tuple.Item1.Contains("Sunset")) && tuple.Item2.Contains('1'); });
             // Sorts by caption descending, then by position text ascending. Both values are
             // compared as text, so "10: " sorts before "2: ".
-            myListBox.SortByText1AndThenBy2(1, 0, 1, 1, CommonExt.SortOrder.Descending, CommonExt.SortOrder.Ascending);
+            myListBox.SortByText1AndThenBy2(1, 0, 1, 1, CommonExt.SortOrder.Desc, CommonExt.SortOrder.Asc);
         }
 
         private void cb_SelectionChanged(object sender, SelectionChangedEventArgs scea)

@@ -11,7 +11,7 @@ using FasterWPF;
 
 namespace FasterWPFDemo
 {
-public class TabItem2 : UserControl, UserControls.IUserControlGuid
+public class TabItem02 : UserControl, UserControls.IUserControlGuid
 {
 
 private string _userCtlGuid;
@@ -27,7 +27,7 @@ public string UserControlGuid
 /// Lays out the control as a horizontal panel and sets the item borders; content is added later by
 /// LoadUserControl.
 /// </summary>
-public TabItem2()
+public TabItem02()
 {
    UserControlExt.Initialize(this,ContainerType.HorizontalPanel);
    // Settings chain from BeginSettings through each setter to EndSettings; the tabLabel class goes

@@ -9,7 +9,7 @@ using FasterWPF;
 
 namespace FasterWPFDemo
 {
-public class TabItem3 : UserControl, UserControls.IUserControlGuid
+public class TabItem03 : UserControl, UserControls.IUserControlGuid
 {
 
 private string _userCtlGuid;
@@ -21,7 +21,7 @@ public string UserControlGuid
 }
 
 
-public TabItem3()
+public TabItem03()
 {
    UserControlExt.Initialize(this,ContainerType.DockPanel);
    SettingsManager.SetCompositeDockPanelLastChildFill(this,true);

@@ -10,6 +10,9 @@ using System.Windows.Media.Effects;
 using System.Windows.Data;
 
 using FasterWPF;
+using FasterWPF.Dialogs;
+using FasterWPF.Selectors;
+using Selectors = FasterWPF.Selectors.Select;
 
 namespace FunDemo
 {
@@ -23,9 +26,9 @@ namespace FunDemo
                 dg.IsEnabled = false;
 
                 //Create the custom dialog form to match the textboxes created and added to Helpers.GlobalVars.UserInputTexts
-                var dlg = ContemporaryStyle.ShowCustomFormDialog(cnvs, dialogGuid, "Add a Contact", 400, 410,
+                var dlg = DialogHelpers.ShowCustomFormDialog(cnvs, dialogGuid, "Add a Contact", 400, 40, 410,
                 630, 355, 195, Brushes.Black, new Thickness(2), Brushes.WhiteSmoke, Brushes.White,
-                Brushes.Gray, Brushes.Black, Brushes.LightGray, (sp, titleBorder, dlgSpacerBorder, titleLabel) =>
+                Brushes.Gray, Brushes.Black, Brushes.LightGray, false, (sp, titleBorder, dlgSpacerBorder, titleLabel) =>
                 {
                     titleLabel.Height = 35;
                     titleLabel.Margin = new Thickness(4, 0, 10, 2);
@@ -259,9 +262,9 @@ namespace FunDemo
                 dg.IsEnabled = false;
 
                 //Create the custom dialog form to match the textboxes created and added to Helpers.GlobalVars.UserInputTexts
-                var dlg = ContemporaryStyle.ShowCustomFormDialog(cnvs, dialogGuid, "Edit Selected Contact", 400, 410,
+                var dlg = DialogHelpers.ShowCustomFormDialog(cnvs, dialogGuid, "Edit Selected Contact", 400, 40, 410,
                 630, 355, 195, Brushes.Black, new Thickness(2), Brushes.WhiteSmoke, Brushes.White,
-                Brushes.Gray, Brushes.Black, Brushes.LightGray, (sp, titleBorder, dlgSpacerBorder, titleLabel) =>
+                Brushes.Gray, Brushes.Black, Brushes.LightGray, false, (sp, titleBorder, dlgSpacerBorder, titleLabel) =>
                 {
                     titleLabel.Height = 35;
                     titleLabel.Margin = new Thickness(4, 0, 10, 2);
@@ -530,9 +533,9 @@ namespace FunDemo
                 dataGrid.IsEnabled = false;
 
                 //Create the yes no cancel dialog form.
-                var dlg = ContemporaryStyle.ShowYesNoCancelDialog(cnvs, dialogGuid, "  Are you sure you want to DELETE this Contact?", 300, 505.1, 405,
+                var dlg = DialogHelpers.ShowYesNoCancelDialog(cnvs, dialogGuid, "  Are you sure you want to DELETE this Contact?", 300, 505.1, 405,
                 Brushes.Black, new Thickness(1), Brushes.WhiteSmoke, Brushes.White,
-                Brushes.Gray, Brushes.Black, Brushes.LightGray, isYesClicked =>
+                Brushes.Gray, Brushes.Black, Brushes.LightGray, false, isYesClicked =>
                 {
                     if (isYesClicked)
                     {
@@ -650,9 +653,9 @@ namespace FunDemo
                 DataGrid dataGrid = Selectors.SelectFrameworkElementsByType<DataGrid>(mainPanel).Last();
 
                 //Create the yes no cancel dialog form.
-                var dlg = ContemporaryStyle.ShowYesNoCancelDialog(cnvs, dialogGuid, "  Are you sure you want to PRINT visible Contacts?", 300, 505.1, 405,
+                var dlg = DialogHelpers.ShowYesNoCancelDialog(cnvs, dialogGuid, "  Are you sure you want to PRINT visible Contacts?", 300, 505.1, 405,
                 Brushes.Black, new Thickness(1), Brushes.WhiteSmoke, Brushes.White,
-                Brushes.Gray, Brushes.Black, Brushes.LightGray, isYesClicked =>
+                Brushes.Gray, Brushes.Black, Brushes.LightGray, false, isYesClicked =>
                 {
                     if (isYesClicked) FasterWPF.Helpers.PrintFrameworkElement(dataGrid, "Address Book--Visible Contacts as of: " + DateTime.Today.ToShortDateString());
                 });

@@ -1,11 +1,10 @@
-using FasterWPF.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using static FasterWPF.Selectors;
+using Selectors = FasterWPF.Selectors.Select;
 
 namespace FunDemo
 {
@@ -47,7 +46,7 @@ namespace FunDemo
         /// </summary>
         public static void selectFirstItemInGrid(DataGrid sourceDataGrid, StackPanel mainPanel)
         {
-            DataGrid dg = SelectFrameworkElementsByType<DataGrid>(mainPanel).Last();
+            DataGrid dg = Selectors.SelectFrameworkElementsByType<DataGrid>(mainPanel).Last();
             if (dg.Items != null && dg.Items.Count > 0)
             {
                 // Virtualization is switched off inside this call before the first row is selected

@@ -28,7 +28,7 @@ namespace FunDemo
     using global::Microsoft.FSharp.Control;
     using global::Microsoft.FSharp.Core;
     
-    internal static class MainPanel
+    public static partial class MainPanel
     {
         [DebuggerBrowsable(DebuggerBrowsableState.Never)]
         internal static readonly StackPanel panel;

@@ -1,5 +1,5 @@
 using FasterWPF;
-using static Helpers;
+using static FunDemo.Helpers;
 using Microsoft.FSharp.Core;
 using System;
 using System.Collections.Generic;
@@ -211,7 +211,7 @@ namespace FunDemo
             return mainDataGrid;
         }
 
-        public static StackPanel setupMainPanel => _MainPanel;
+        public static StackPanel setupMainPanel => panel;
 
         /// <summary>
         /// Builds the label, the letter strip and the grid and places them in mainPanel at columns
