@@ -76,7 +76,7 @@ namespace FasterWPF
     /// </summary>
     public static class BorderExt
     {
-        public static void ChangeBackgroundColor(Border button, Brush newColor)
+        public static void ChangeBackgroundColor(this Border button, Brush newColor)
         {            
             if (button != null)
             {

@@ -55,6 +55,14 @@ namespace FasterWPF
         }        
 
         /// <summary>
+        /// A Canvas container of Grid composites, whose children are placed at a row and column.
+        /// </summary>
+        public static Canvas Initialize(this Canvas source)
+        {
+            return Initialize(source, ContainerType.Grid);
+        }
+
+        /// <summary>
         /// Same registration sequence as for Border, except that children are added to Children, so
         /// a Canvas holds many items.
         /// </summary>

@@ -19,6 +19,14 @@ namespace FasterWPF
             return chain;
         }
 
+        /// <summary>
+        /// A two-state CheckBox container.
+        /// </summary>
+        public static CheckBox Initialize(this CheckBox source, ContainerType containerType, Boolean? isChecked)
+        {
+            return Initialize(source, containerType, isChecked, false);
+        }
+
         public static CheckBox Initialize(this CheckBox source, ContainerType containerType, Boolean? isChecked, Boolean isThreeState)
         {
             // The Aero theme dictionary is merged into this control's own resources, so the look

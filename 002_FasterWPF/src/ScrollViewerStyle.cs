@@ -60,7 +60,7 @@ namespace FasterWPF
         /// <param name="mouseOverColor">What color to make the buttons when the mouse is over them.</param>
         /// <param name="pressedColor">What color to make the buttons when the button is pressed.</param>
         /// <param name="backgroundColor">The color to make the background.</param>
-        public static void ApplyToScrollViewer<T>(T sourceWithScrollViewer,
+        public static void ApplyToScrollViewer<T>(this T sourceWithScrollViewer,
                                                   string mouseOverColor,
                                                   string pressedColor,
                                                   string backgroundColor) where T : FrameworkElement

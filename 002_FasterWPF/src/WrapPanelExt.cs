@@ -64,6 +64,14 @@ namespace FasterWPF
         }
 
         /// <summary>
+        /// Grid composites laid out left to right, wrapping at the width.
+        /// </summary>
+        public static WrapPanel Initialize(this WrapPanel source, double width, double height)
+        {
+            return Initialize(source, width, height, ContainerType.Grid, Orientation.Horizontal, FlowDirection.LeftToRight);
+        }
+
+        /// <summary>
         /// Shared setup: container type, composite, parent strategy, and item border settings.
         /// </summary>
         static void sharedWrapPanelInitializeCode(WrapPanel source, ContainerType containerType)

@@ -44,7 +44,7 @@ namespace FasterWPF
             return SettingsManager.GetOrCreateSetting(chain, "Subscriptions", () => new List<Subscription>());
         }
 
-        private static void AddSubscription(FrameworkElement chain, string name, string key, IDisposable handle)
+        internal static void AddSubscription(FrameworkElement chain, string name, string key, IDisposable handle)
         {
             GetSubscriptions(chain).Add(new Subscription() { Name = name, Key = key, Handle = handle });
         }

@@ -137,8 +137,8 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// The i-th size; past the end of a list its last entry is used, and with no entry a row or
-        /// column takes an equal share (1*).
+        /// The i-th size; past the end of a list its last entry is used, and with no entry (or a NaN
+        /// size) a row or column takes an equal share (1*).
         /// </summary>
         private static GridLength Length(System.Collections.Generic.List<double> sizes, System.Collections.Generic.List<GridUnitType> units, int i)
         {
@@ -147,7 +147,8 @@ namespace FasterWPF
                 return new GridLength(1, GridUnitType.Star);
             }
             GridUnitType unit = units[System.Math.Min(i, units.Count - 1)];
-            return unit == GridUnitType.Auto ? GridLength.Auto : new GridLength(sizes[System.Math.Min(i, sizes.Count - 1)], unit);
+            double size = sizes[System.Math.Min(i, sizes.Count - 1)];
+            return unit == GridUnitType.Auto ? GridLength.Auto : new GridLength(double.IsNaN(size) ? 1 : size, double.IsNaN(size) ? GridUnitType.Star : unit);
         }
 
         /// <summary>

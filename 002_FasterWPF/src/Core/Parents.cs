@@ -61,34 +61,44 @@ namespace FasterWPF
 
         public void BeforeSortCollection<T>(object chain, object args, int row, int column, CommonExt.SortOrder sortOrder, CommonExt.SortControlType sortControlType) where T : FrameworkElement
         {
-            Dictionary<string, object> childLookupDict = ((FrameworkElement)chain).GetChildLookupDictionary();
-            IEnumerable<string> sortedKeys;
-            switch (SortDataType(args, false))
-            {
-                case CommonExt.SortDataType.DateTime:
-                    sortedKeys = CommonInternalExt.PerformSortOfKeysLevelOneDateTime<T>(row, column, sortOrder, childLookupDict, null, sortControlType);
-                    break;
-                case CommonExt.SortDataType.Decimal:
-                    sortedKeys = CommonInternalExt.PerformSortOfKeysLevelOneDecimal<T>(row, column, sortOrder, childLookupDict, null, sortControlType);
-                    break;
-                case CommonExt.SortDataType.Integer:
-                    sortedKeys = CommonInternalExt.PerformSortOfKeysLevelOneInteger<T>(row, column, sortOrder, childLookupDict, null, sortControlType);
-                    break;
-                default:
-                    sortedKeys = CommonInternalExt.PerformSortOfKeysLevelOne<T>(row, column, sortOrder, childLookupDict, null, sortControlType);
-                    break;
-            }
-            Reorder(chain, sortedKeys.ToList());
+            Reorder(chain, SortKeys<T>(((FrameworkElement)chain).GetChildLookupDictionary(), args, row, column, sortOrder, sortControlType).ToList());
         }
 
         public void BeforeSortCollection1Then2<T>(object chain, object args, int row, int column, int row2, int column2, CommonExt.SortOrder sortOrder, CommonExt.SortOrder sortOrder2, CommonExt.SortControlType sortControlType) where T : FrameworkElement
         {
+            Reorder(chain, SortKeys1Then2<T>(chain, ((FrameworkElement)chain).GetOrderedKeyList(), args, row, column, row2, column2, sortOrder, sortOrder2, sortControlType));
+        }
+
+        /// <summary>
+        /// The composite keys of the cells ordered by the text at row and column, parsed as the
+        /// sort args' first data type.
+        /// </summary>
+        internal static IEnumerable<string> SortKeys<T>(Dictionary<string, object> cells, object args, int row, int column, CommonExt.SortOrder sortOrder, CommonExt.SortControlType sortControlType) where T : FrameworkElement
+        {
+            switch (SortDataType(args, false))
+            {
+                case CommonExt.SortDataType.DateTime:
+                    return CommonInternalExt.PerformSortOfKeysLevelOneDateTime<T>(row, column, sortOrder, cells, null, sortControlType);
+                case CommonExt.SortDataType.Decimal:
+                    return CommonInternalExt.PerformSortOfKeysLevelOneDecimal<T>(row, column, sortOrder, cells, null, sortControlType);
+                case CommonExt.SortDataType.Integer:
+                    return CommonInternalExt.PerformSortOfKeysLevelOneInteger<T>(row, column, sortOrder, cells, null, sortControlType);
+                default:
+                    return CommonInternalExt.PerformSortOfKeysLevelOne<T>(row, column, sortOrder, cells, null, sortControlType);
+            }
+        }
+
+        /// <summary>
+        /// The keys ordered by the text at row and column, then at row2 and column2, each parsed as
+        /// its data type in the sort args; an empty cell stands for a default that parses.
+        /// </summary>
+        internal static List<string> SortKeys1Then2<T>(object chain, List<string> keys, object args, int row, int column, int row2, int column2, CommonExt.SortOrder sortOrder, CommonExt.SortOrder sortOrder2, CommonExt.SortControlType sortControlType) where T : FrameworkElement
+        {
             Dictionary<string, Tuple<object, object>> keyCollection = new Dictionary<string, Tuple<object, object>>();
             CommonInternalExt.SetDefaultsForTextElementsAtRowCol<T>(chain, row, column, row2, column2, sortControlType,
-                ((FrameworkElement)chain).GetOrderedKeyList(), keyCollection, DefaultText(SortDataType(args, false)), DefaultText(SortDataType(args, true)));
-            IOrderedEnumerable<KeyValuePair<string, Tuple<object, object>>> sortedItems = CommonInternalExt.PerformSortOfKeysLevelTwo(chain, sortOrder, sortOrder2, keyCollection, null,
-                ClrType(SortDataType(args, false)), ClrType(SortDataType(args, true)));
-            Reorder(chain, sortedItems.Select(kvp => kvp.Key).ToList());
+                keys, keyCollection, DefaultText(SortDataType(args, false)), DefaultText(SortDataType(args, true)));
+            return CommonInternalExt.PerformSortOfKeysLevelTwo(chain, sortOrder, sortOrder2, keyCollection, null,
+                ClrType(SortDataType(args, false)), ClrType(SortDataType(args, true))).Select(kvp => kvp.Key).ToList();
         }
 
         public void AfterSortCollection<T>(object chain) where T : FrameworkElement
