@@ -134,8 +134,13 @@ namespace WPFContrib
             sqlParms.DB.Fill(sqlParms.DS);
             sqlParms.DT = sqlParms.DS.Tables[0];
             sqlParms.SQLConn.Close();
-            // The grouped query returns one row even for an empty table, so Rows[0] exists and
-            // column 1 holds the count as a 64-bit integer, which is why the cast is to long.
+            // The grouped query returns no row at all for an empty table, which counts as 0;
+            // otherwise column 1 holds the count as a 64-bit integer, which is why the cast is to
+            // long.
+            if (sqlParms.DS.Tables[0].Rows.Count == 0)
+            {
+                return 0;
+            }
             return (long)sqlParms.DS.Tables[0].Rows[0][1];
         }
     }

@@ -416,7 +416,7 @@ namespace WPFContrib
 
             // The tile's container is looked up from the border returned when it was added to the
             // grid.
-            ContentControlPanel contentTest1 = mainGrid.GetContainerFromComposite<ContentControlPanel, Grid>(border);
+            Canvas contentTest1 = mainGrid.GetContainerFromComposite<Canvas, Grid>(border);
             contentTest1.Background = Brushes.LightGray;
 
             // The resize action is also published as an application property, so it can be
