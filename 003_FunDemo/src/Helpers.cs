@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -13,8 +14,27 @@ namespace FunDemo
     /// </summary>
     public static class Helpers
     {
+        /// <summary>
+        /// The whole text of a file beside the program (relative to the working directory), or
+        /// null when there is no such file.
+        /// </summary>
+        public static string readValue(string fileName) =>
+            File.Exists(fileName) ? File.ReadAllText(fileName) : null;
 
+        /// <summary>
+        /// Replaces the whole text of the file, creating it when missing.
+        /// </summary>
+        public static void writeValue(string fileName, string contents) =>
+            File.WriteAllText(fileName, contents);
 
+        /// <summary>
+        /// A mutable int, standing in for an F# ref cell (the running row number).
+        /// </summary>
+        public class Counter
+        {
+            public Counter(int x) { X = x; }
+            public int X { get; set; }
+        }
 
         /// <summary>
         /// True for null, empty or whitespace-only text, so a line of spaces counts as blank.
@@ -75,17 +95,26 @@ namespace FunDemo
             internal string _email;
             internal string _notes;
 
+            public Contact(Guid id, string name, string address1, string address2, string address3, string phone1, string phone2, string email, string notes)
+            {
+                _id = id; _name = name; _address1 = address1; _address2 = address2; _address3 = address3;
+                _phone1 = phone1; _phone2 = phone2; _email = email; _notes = notes;
+            }
+
+            public Guid ID { get { return _id; } }
+
             /// <summary>
             /// A blank or whitespace-only field reads as an empty string, so " " and null both give
             /// "".
             /// </summary>
-            public string Address1 { get { if (string.IsNullOrWhiteSpace(_address1)) { return ""; } else { return _address1; } } }
-            public string Address2 { get { if (string.IsNullOrWhiteSpace(_address2)) { return ""; } else { return _address2; } } }
-            public string Address3 { get { if (string.IsNullOrWhiteSpace(_address3)) { return ""; } else { return _address3; } } }
-            public string Phone1 { get { if (string.IsNullOrWhiteSpace(_phone1)) { return ""; } else { return _phone1; } } }
-            public string Phone2 { get { if (string.IsNullOrWhiteSpace(_phone2)) { return ""; } else { return _phone2; } } }
-            public string Email { get { if (string.IsNullOrWhiteSpace(_email)) { return ""; } else { return _email; } } }
-            public string Notes { get { if (string.IsNullOrWhiteSpace(_notes)) { return ""; } else { return _notes; } } }
+            public string Name { get { if (string.IsNullOrWhiteSpace(_name)) { return ""; } else { return _name; } } set { _name = value; } }
+            public string Address1 { get { if (string.IsNullOrWhiteSpace(_address1)) { return ""; } else { return _address1; } } set { _address1 = value; } }
+            public string Address2 { get { if (string.IsNullOrWhiteSpace(_address2)) { return ""; } else { return _address2; } } set { _address2 = value; } }
+            public string Address3 { get { if (string.IsNullOrWhiteSpace(_address3)) { return ""; } else { return _address3; } } set { _address3 = value; } }
+            public string Phone1 { get { if (string.IsNullOrWhiteSpace(_phone1)) { return ""; } else { return _phone1; } } set { _phone1 = value; } }
+            public string Phone2 { get { if (string.IsNullOrWhiteSpace(_phone2)) { return ""; } else { return _phone2; } } set { _phone2 = value; } }
+            public string Email { get { if (string.IsNullOrWhiteSpace(_email)) { return ""; } else { return _email; } } set { _email = value; } }
+            public string Notes { get { if (string.IsNullOrWhiteSpace(_notes)) { return ""; } else { return _notes; } } set { _notes = value; } }
         }
 
 

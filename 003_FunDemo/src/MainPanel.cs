@@ -1,4 +1,5 @@
 using FasterWPF;
+using FasterWPF.Selectors;
 using static FunDemo.Helpers;
 using Microsoft.FSharp.Core;
 using System;
@@ -232,11 +233,14 @@ namespace FunDemo
             // unfiltered list.
             allLabel.Content = "ALL";
             allLabel.Foreground = Brushes.White;
+            // Edit and Delete find this caption by its selector class to reset it to "ALL".
+            allLabel.SetSelectorClass("RolodexLabel");
 
             var rolodex = new StackPanel();
             // The strip is 50 wide and 921 high with vertical orientation and holds 27 buttons,
-            // ALL plus A to Z, at rows 0 to 26.
-            var rolodexInitialized = StackPanelExt.Initialize(rolodex, 50, 921, ContainerType.Grid, Orientation.Vertical);
+            // ALL plus A to Z, stacked top to bottom in the order added (a VerticalPanel
+            // composite; in a Grid one their (0, n) cells would lay them side by side).
+            var rolodexInitialized = StackPanelExt.Initialize(rolodex, 50, 921, ContainerType.VerticalPanel, Orientation.Vertical);
             rolodex.Background = FontsAndBrushes.navyBrush;
 
             // create the main data grid
@@ -279,6 +283,61 @@ namespace FunDemo
                 .AddExisting<StackPanel, FrameworkElement>(0, 1, rolodex)
                 .AddExisting<DataGrid, FrameworkElement>(0, 2, mainDataGrid)
                 .EndComposite<FrameworkElement, object>(null);
+        }
+
+        /// <summary>
+        /// Rebuilds the grid with the contacts of GlobalVars.ContactList whose name starts with
+        /// letter ("ALL" takes all), kept in GlobalVars.FilteredList, in the cells createDataGrid
+        /// makes. When none match, one row reads "No matching records found.". The first row is
+        /// then selected.
+        /// </summary>
+        public static void performRolodexFilter(DataGrid mainDataGrid, string letter)
+        {
+            mainDataGrid.DisposeEventsOnAllParents();
+            mainDataGrid.RemoveAll();
+
+            GlobalVars.FilteredList = GlobalVars.ContactList.FindAll(contact => letter == "ALL" || contact.Name.StartsWith(letter, StringComparison.OrdinalIgnoreCase));
+            var x = new Counter(0);
+            foreach (var contact in GlobalVars.FilteredList)
+            {
+                var con = mainDataGrid.BeginComposite(contact.ID.ToString() + "1")
+                    .AddText(0, 0, x.X + " - " + contact.Name)
+                    .AddText(0, 1, contact.ID.ToString())
+                    .AddText(0, 2, contact.Name).SetMouseOverColorOnContainer<StackPanel, DataGrid>(Brushes.Aqua)
+                    .EndComposite(new DataGridArgs(contact.ID.ToString(), x.X, 0));
+
+                mainDataGrid.BeginComposite(contact.ID.ToString() + "2")
+                    .AddText(0, 0, contact.Address1)
+                    .AddText(0, 1, contact.Address2)
+                    .AddText(0, 2, contact.Address3).SetMouseOverColorOnContainer<StackPanel, DataGrid>(Brushes.Aqua)
+                    .EndComposite(new DataGridArgs(contact.ID.ToString(), x.X, 1));
+
+                mainDataGrid.BeginComposite(contact.ID.ToString() + "3")
+                    .AddText(0, 0, contact.Phone1).AddText(0, 1, contact.Phone2).AddText(0, 2, " ").SetMouseOverColorOnContainer<StackPanel, DataGrid>(Brushes.Aqua)
+                    .EndComposite(new DataGridArgs(contact.ID.ToString(), x.X, 2));
+
+                mainDataGrid.BeginComposite(contact.ID.ToString() + "4")
+                    .AddText(0, 0, contact.Email).AddText(0, 1, contact.Notes).AddText(0, 2, " ").SetMouseOverColorOnContainer<StackPanel, DataGrid>(Brushes.Aqua)
+                    .EndComposite(new DataGridArgs(contact.ID.ToString(), x.X, 3));
+
+                mainDataGrid.UpdateByKey<TextBlock, DataGrid>(con.GetKey(), 0, 0, (obj) => { obj.FontWeight = FontWeights.Bold; });
+                mainDataGrid.UpdateByKey<TextBlock, DataGrid>(con.GetKey(), 0, 1, (obj) => { obj.Foreground = Brushes.Transparent; });
+                mainDataGrid.UpdateByKey<TextBlock, DataGrid>(con.GetKey(), 0, 2, (obj) => { obj.Foreground = Brushes.Transparent; });
+                x.X++;
+            }
+            // The (0,0) text is what Add and Edit test for; the blank (0,1) line stands where the
+            // other rows keep their ID, which Edit and Delete read.
+            if (GlobalVars.FilteredList.Count == 0)
+            {
+                var noMatchKey = Guid.NewGuid().ToString();
+                mainDataGrid.BeginComposite(noMatchKey + "1")
+                    .AddText(0, 0, "No matching records found.")
+                    .AddText(0, 1, " ")
+                    .EndComposite(new DataGridArgs(noMatchKey, 0, 0));
+            }
+
+            CollectionViewSource.GetDefaultView(mainDataGrid.ItemsSource).Refresh();
+            Helpers.selectFirstItemInGrid(mainDataGrid, panel);
         }
     }
 }
