@@ -72,11 +72,12 @@ namespace FasterWPFDemo
         }
 
         /// <summary>
-        /// Keeps a control or any other value under key, replacing any kept there.
+        /// Keeps a control or any other value under key, replacing any kept there. Code built without
+        /// WPF (the tests) names the argument `control:` to pick this overload.
         /// </summary>
-        public static void PutInGlobalStore(string storeGuid, string key, object value)
+        public static void PutInGlobalStore(string storeGuid, string key, object control)
         {
-            Store(storeGuid)[key] = value;
+            Store(storeGuid)[key] = control;
         }
 
         public static void RemoveFromGlobalStore(string storeGuid, string key)

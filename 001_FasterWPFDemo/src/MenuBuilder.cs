@@ -207,22 +207,22 @@ namespace FasterWPFDemo
                     switch (toggleIt)
                     {
                         case 1:
-                            ((Application.Current.Properties["Window"] as CPSWindow)).ActOnAllFrameworkElementsByClass("tabLabel", false, (fe) => ((fe as Control).Background = Brushes.DarkOrange));
+                            ((Application.Current.Properties["Window"] as Window)).ActOnAllFrameworkElementsByClass("tabLabel", false, (fe) => ((fe as Control).Background = Brushes.DarkOrange));
                             break;
                         case 2:
-                            ((Application.Current.Properties["Window"] as CPSWindow)).ActOnAllFrameworkElementsByClass("tabLabel", false, (fe) => ((fe as Control).Background = Brushes.DarkGreen));
+                            ((Application.Current.Properties["Window"] as Window)).ActOnAllFrameworkElementsByClass("tabLabel", false, (fe) => ((fe as Control).Background = Brushes.DarkGreen));
                             break;
                         case 3:
-                            ((Application.Current.Properties["Window"] as CPSWindow)).ActOnAllFrameworkElementsByClass("tabLabel", false, (fe) => ((fe as Control).Background = Brushes.DarkKhaki));
+                            ((Application.Current.Properties["Window"] as Window)).ActOnAllFrameworkElementsByClass("tabLabel", false, (fe) => ((fe as Control).Background = Brushes.DarkKhaki));
                             break;
                         case 4:
-                            ((Application.Current.Properties["Window"] as CPSWindow)).ActOnAllFrameworkElementsByClass("tabLabel", false, (fe) => ((fe as Control).Background = Brushes.DarkCyan));
+                            ((Application.Current.Properties["Window"] as Window)).ActOnAllFrameworkElementsByClass("tabLabel", false, (fe) => ((fe as Control).Background = Brushes.DarkCyan));
                             break;
                         case 5:
-                            ((Application.Current.Properties["Window"] as CPSWindow)).ActOnAllFrameworkElementsByClass("tabLabel", false, (fe) => ((fe as Control).Background = Brushes.DarkTurquoise));
+                            ((Application.Current.Properties["Window"] as Window)).ActOnAllFrameworkElementsByClass("tabLabel", false, (fe) => ((fe as Control).Background = Brushes.DarkTurquoise));
                             break; 
                         default:
-                            ((Application.Current.Properties["Window"] as CPSWindow)).ActOnAllFrameworkElementsByClass("tabLabel", false, (fe) => ((fe as Control).Background = Brushes.DarkOrchid));
+                            ((Application.Current.Properties["Window"] as Window)).ActOnAllFrameworkElementsByClass("tabLabel", false, (fe) => ((fe as Control).Background = Brushes.DarkOrchid));
                             // Resetting to 0 after the sixth colour makes the next click land on
                             // case 1 again, so the counter stays in 0..5 and the cycle repeats
                             // every six clicks.
@@ -345,7 +345,7 @@ namespace FasterWPFDemo
                     // ListBox and DataGrid also get red scroll thumbs, and the grid gets
                     // white-on-red column headers, so their scroll bars and headers match the red
                     // background.
-                    BrushExt.ChangeSkin<ListBox, DataGrid>(((Window)(Application.Current.Properties["Window"] as CPSWindow)), Brushes.Red,
+                    BrushExt.ChangeSkin<ListBox, DataGrid>((Application.Current.Properties["Window"] as Window), Brushes.Red,
                         (fe, b) =>
                         {
                             ((ListBox)fe).SetVerticalScrollThumbColors("Red", "Silver", "Gray", "Red", "0", "0");

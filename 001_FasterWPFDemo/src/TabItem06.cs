@@ -171,9 +171,9 @@ namespace FasterWPFDemo
             // finds nothing to change.
             panel.UpdateTextFoundByText(child1Row2Id, "Hello World 1a", "Change Text 1");
 
-            // "34" is the content given to the third generated label; the lookup is scoped to the
-            // child1Row2Id composite key taken from the border.
-            var lbl34 = panel.FindLabelByContent(child1Row2Id, "34");
+            // "34" is the content given to the third generated label, which sits in a composite
+            // of its own, so every composite of the panel is searched for it.
+            var lbl34 = panel.GetCompositeLookupDictionary().Keys.Select(key => panel.FindLabelByContent(key, "34")).First(lbl => lbl != null);
 
             lbl34.Background = Brushes.Goldenrod;
 

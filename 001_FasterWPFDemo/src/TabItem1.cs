@@ -8,6 +8,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using FasterWPFDemo.UserControls;
 using FasterWPF;
+using FasterWPF.Generators;
 using Xceed.Wpf.Toolkit;
 using System.Windows.Threading;
 using System.Data;
@@ -72,8 +73,8 @@ namespace FasterWPFDemo
             var brd1 = Application.Current.Properties["Dialog"] as Border;
             var cnvsguid0 = Application.Current.Properties["CanvasGuid0"] as string;
             var ad = Application.Current.Properties["AdornerDecorator"] as AdornerDecorator;
-            Application.Current.Properties["CoreControlFull1"] = myGrid;
-            Application.Current.Properties["MyListBox"] = myListBox;
+            GlobalStoreService.PutInGlobalStore(GlobalStoreService.TabControlGuids.One, "CoreControlFull1", myGrid);
+            GlobalStoreService.PutInGlobalStore(GlobalStoreService.TabControlGuids.One, "MyListBox", myListBox);
 
             #region predeclarations
             var cboxBlueKey = Guid.NewGuid().ToString();

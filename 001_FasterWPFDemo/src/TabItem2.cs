@@ -7,6 +7,7 @@ using System.Windows.Media;
 using System.Windows.Input;
 
 using FasterWPF;
+using FasterWPF.Generators;
 
 
 namespace FasterWPFDemo
@@ -231,7 +232,7 @@ Action<object,MouseButtonEventArgs> createWrapPanelItem  = (o,e) => {counter++;
      .AddLabel(0,3,"",Brushes.LightGoldenrodYellow)   
      .AddFlatButton(0,4,120,120,"Remove this\n UserControl!",Brushes.GhostWhite,new Thickness(2),
                           Brushes.Gold, new CornerRadius(0),new Thickness(2), new Thickness(3),Brushes.Orange, 
-                                      (o,ev)=> {((Action<object,RoutedEventArgs>)Application.Current.Properties["TabItem2RemoveUserControl"])(o,ev);})
+                                      (o,ev)=> {GlobalStoreService.GetFromGlobalStore<Action<object,RoutedEventArgs>>(GlobalStoreService.TabControlGuids.Two,"TabItem2RemoveUserControl")(o,ev);})
         .EndComposite<UserControl,UserControlArgs>(null);
 }
 

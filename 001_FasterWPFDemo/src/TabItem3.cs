@@ -88,7 +88,7 @@ public void LoadUserControl()
      .AddExisting(1,3,myRichTextBox)
     .AddFlatButton(1,4,120,120,"Remove this\n UserControl!",Brushes.GhostWhite,new Thickness(2),
                           Brushes.Red, new CornerRadius(0),new Thickness(2), new Thickness(3),Brushes.Orange, 
-                                      (o,ev)=> {((Action<object,RoutedEventArgs>)Application.Current.Properties["TabItem3RemoveUserControl"])(o,ev);})
+                                      (o,ev)=> {GlobalStoreService.GetFromGlobalStore<Action<object,RoutedEventArgs>>(GlobalStoreService.TabControlGuids.Three,"TabItem3RemoveUserControl")(o,ev);})
 
      .EndComposite<UserControl,UserControlArgs>(null);  
 }

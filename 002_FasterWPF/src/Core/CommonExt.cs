@@ -710,9 +710,10 @@ namespace FasterWPF
         #region Composite grid dimensions
 
         /// <summary>
-        /// Grid settings with one size and unit for every row and one for every column.
+        /// Grid settings with one size and unit for every column and one for every row (the
+        /// column's come first, as the callers pass them: 5 rows, 3 columns, 107 wide, 43 high).
         /// </summary>
-        public static GridSettings CompositeGridDimensions<T>(this T chain, double width, double height, int numRows, int numColumns, double rowHeight, GridUnitType rowUnitType, double columnWidth, GridUnitType columnUnitType) where T : FrameworkElement
+        public static GridSettings CompositeGridDimensions<T>(this T chain, double width, double height, int numRows, int numColumns, double columnWidth, GridUnitType columnUnitType, double rowHeight, GridUnitType rowUnitType) where T : FrameworkElement
         {
             return new GridSettings()
             {
@@ -730,14 +731,14 @@ namespace FasterWPF
         /// <summary>
         /// The rows and columns of the Grid inside each later composite of this parent.
         /// </summary>
-        public static T SetCompositeGridDimensions<T>(this T chain, double width, double height, int numRows, int numColumns, double rowHeight, GridUnitType rowUnitType, double columnWidth, GridUnitType columnUnitType) where T : FrameworkElement
+        public static T SetCompositeGridDimensions<T>(this T chain, double width, double height, int numRows, int numColumns, double columnWidth, GridUnitType columnUnitType, double rowHeight, GridUnitType rowUnitType) where T : FrameworkElement
         {
-            return chain.StoreSetting("CompositeGridSettings", chain.CompositeGridDimensions(width, height, numRows, numColumns, rowHeight, rowUnitType, columnWidth, columnUnitType));
+            return chain.StoreSetting("CompositeGridSettings", chain.CompositeGridDimensions(width, height, numRows, numColumns, columnWidth, columnUnitType, rowHeight, rowUnitType));
         }
 
-        public static T SetCompositeGridDimensions<T>(this T chain, int numRows, int numColumns, double rowHeight, GridUnitType rowUnitType, double columnWidth, GridUnitType columnUnitType) where T : FrameworkElement
+        public static T SetCompositeGridDimensions<T>(this T chain, int numRows, int numColumns, double columnWidth, GridUnitType columnUnitType, double rowHeight, GridUnitType rowUnitType) where T : FrameworkElement
         {
-            return chain.SetCompositeGridDimensions(double.NaN, double.NaN, numRows, numColumns, rowHeight, rowUnitType, columnWidth, columnUnitType);
+            return chain.SetCompositeGridDimensions(double.NaN, double.NaN, numRows, numColumns, columnWidth, columnUnitType, rowHeight, rowUnitType);
         }
 
         /// <summary>
@@ -745,7 +746,7 @@ namespace FasterWPF
         /// </summary>
         public static T SetCompositeGridDimensions<T>(this T chain, int numRows, int numColumns, double rowHeight, GridUnitType rowUnitType) where T : FrameworkElement
         {
-            return chain.SetCompositeGridDimensions(double.NaN, double.NaN, numRows, numColumns, rowHeight, rowUnitType, 1, GridUnitType.Star);
+            return chain.SetCompositeGridDimensions(double.NaN, double.NaN, numRows, numColumns, 1, GridUnitType.Star, rowHeight, rowUnitType);
         }
 
         /// <summary>

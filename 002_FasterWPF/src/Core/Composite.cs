@@ -24,9 +24,10 @@ namespace FasterWPF
     }
 
     /// <summary>
-    /// The composite builder of one container. A Grid made without composite grid settings grows a
-    /// row or a column whenever a child is placed past its last one; a Grid given settings keeps
-    /// exactly the rows and columns they name.
+    /// The composite builder of one container. A Grid made without composite grid settings, or
+    /// given only the number of rows and columns, grows a row or a column whenever a child is
+    /// placed past its last one; a Grid given their sizes keeps exactly the rows and columns they
+    /// name. The children of a DockPanel container dock at the top unless they name a side.
     /// </summary>
     internal class Composite : IComposite
     {
@@ -45,7 +46,12 @@ namespace FasterWPF
         public FrameworkElement CreateContainer()
         {
             FrameworkElement container;
-            switch (_containerType)
+            GridSettings gridSettings = _owner.GetSetting<FrameworkElement, GridSettings>("CompositeGridSettings");
+            // A horizontal or vertical panel whose composites are given row and column sizes
+            // (SetCompositeGridDimensions) places their cells by row and column: it gets a Grid.
+            bool sizedPanel = gridSettings != null && gridSettings.RowHeights != null
+                && (_containerType == ContainerType.HorizontalPanel || _containerType == ContainerType.VerticalPanel);
+            switch (sizedPanel ? ContainerType.Grid : _containerType)
             {
                 case ContainerType.HorizontalPanel:
                     container = new StackPanel() { Orientation = Orientation.Horizontal };
@@ -70,7 +76,6 @@ namespace FasterWPF
                     container = new Grid();
                     break;
             }
-            GridSettings gridSettings = _owner.GetSetting<FrameworkElement, GridSettings>("CompositeGridSettings");
             if (gridSettings != null)
             {
                 ApplyGridSettings(container, gridSettings);
@@ -106,6 +111,10 @@ namespace FasterWPF
             }
             else
             {
+                if (container is DockPanel && child.ReadLocalValue(DockPanel.DockProperty) == DependencyProperty.UnsetValue)
+                {
+                    DockPanel.SetDock(child, Dock.Top);
+                }
                 ((Panel)container).Children.Add(child);
             }
         }
@@ -123,7 +132,7 @@ namespace FasterWPF
             {
                 return;
             }
-            grid.SetValue(FixedGridProperty, true);
+            grid.SetValue(FixedGridProperty, gridSettings.RowHeights != null);
             grid.RowDefinitions.Clear();
             grid.ColumnDefinitions.Clear();
             for (int i = 0; i < gridSettings.NumRows; i++)

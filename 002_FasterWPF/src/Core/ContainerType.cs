@@ -5,7 +5,8 @@ namespace FasterWPF
     /// inside each item Border holds. Grid, Dynamic, None and Thriple give a Grid (fixed by the
     /// composite grid settings when given, else growing a row or column for each new cell);
     /// ContentControlPanel gives a ContentControlPanel, a Grid of its own type; the panel types
-    /// give a StackPanel, DockPanel or Canvas; GroupBoxPanel gives a GroupBox holding a Grid.
+    /// give a StackPanel (a Grid once SetCompositeGridDimensions sizes the composites' rows and
+    /// columns), DockPanel or Canvas; GroupBoxPanel gives a GroupBox holding a Grid.
     /// </summary>
     public enum ContainerType
     {
