@@ -16,6 +16,19 @@ namespace FasterWPF
         /// </summary>
         public enum ItemTextRows { Single, Double }
 
+        /// <summary>
+        /// A style trigger that applies the setters while the property has the value.
+        /// </summary>
+        internal static Trigger NewTrigger(DependencyProperty property, object value, params Setter[] setters)
+        {
+            Trigger trigger = new Trigger() { Property = property, Value = value };
+            foreach (Setter setter in setters)
+            {
+                trigger.Setters.Add(setter);
+            }
+            return trigger;
+        }
+
         public static T Cast<T>(this object source)
         {
             return (T)source;

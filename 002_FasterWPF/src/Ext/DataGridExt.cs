@@ -54,26 +54,26 @@ namespace FasterWPF
             source.RowBackground = rowBackground;
 
             Style rowStyle = new Style(typeof(DataGridRow), source.RowStyle);
-            rowStyle.Triggers.Add(NewTrigger(UIElement.IsMouseOverProperty, true, new Setter(Control.BackgroundProperty, mouseOverBackground)));
-            rowStyle.Triggers.Add(NewTrigger(DataGridRow.IsSelectedProperty, true, new Setter(Control.BackgroundProperty, selectedBackground), new Setter(Control.ForegroundProperty, selectedForeground)));
+            rowStyle.Triggers.Add(Helpers.NewTrigger(UIElement.IsMouseOverProperty, true, new Setter(Control.BackgroundProperty, mouseOverBackground)));
+            rowStyle.Triggers.Add(Helpers.NewTrigger(DataGridRow.IsSelectedProperty, true, new Setter(Control.BackgroundProperty, selectedBackground), new Setter(Control.ForegroundProperty, selectedForeground)));
             source.RowStyle = rowStyle;
 
             Style headerStyle = new Style(typeof(DataGridColumnHeader), source.ColumnHeaderStyle);
-            headerStyle.Setters.Add(new Setter(Control.BorderBrushProperty, ToBrush(headerBorderColor)));
-            headerStyle.Setters.Add(new Setter(Control.BackgroundProperty, ToBrush(headerBackgroundColor)));
+            headerStyle.Setters.Add(new Setter(Control.BorderBrushProperty, BrushExt.CreateSolidColorBrushFromString(headerBorderColor)));
+            headerStyle.Setters.Add(new Setter(Control.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(headerBackgroundColor)));
             headerStyle.Setters.Add(new Setter(Control.BorderThicknessProperty, new ThicknessConverter().ConvertFromString(headerBorderThickness)));
-            headerStyle.Triggers.Add(NewTrigger(UIElement.IsMouseOverProperty, true, new Setter(Control.BackgroundProperty, ToBrush(headerMouseOverColor))));
+            headerStyle.Triggers.Add(Helpers.NewTrigger(UIElement.IsMouseOverProperty, true, new Setter(Control.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(headerMouseOverColor))));
             source.ColumnHeaderStyle = headerStyle;
 
             Style cellStyle = new Style(typeof(DataGridCell), source.CellStyle);
             cellStyle.Setters.Add(new Setter(Control.BorderThicknessProperty, new Thickness(cellBorderThickness)));
-            cellStyle.Triggers.Add(NewTrigger(DataGridCell.IsSelectedProperty, true, new Setter(Control.BackgroundProperty, ToBrush(selectedCellBackgroundColor)),
-                new Setter(Control.BorderBrushProperty, ToBrush(selectedCellBorderColor)), new Setter(Control.ForegroundProperty, selectedForeground)));
+            cellStyle.Triggers.Add(Helpers.NewTrigger(DataGridCell.IsSelectedProperty, true, new Setter(Control.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(selectedCellBackgroundColor)),
+                new Setter(Control.BorderBrushProperty, BrushExt.CreateSolidColorBrushFromString(selectedCellBorderColor)), new Setter(Control.ForegroundProperty, selectedForeground)));
             MultiTrigger inactive = new MultiTrigger();
             inactive.Conditions.Add(new Condition(DataGridCell.IsSelectedProperty, true));
             inactive.Conditions.Add(new Condition(Selector.IsSelectionActiveProperty, false));
-            inactive.Setters.Add(new Setter(Control.BackgroundProperty, ToBrush(inactiveSelectedCellBackgroundColor)));
-            inactive.Setters.Add(new Setter(Control.BorderBrushProperty, ToBrush(inactiveSelectedCellBorderColor)));
+            inactive.Setters.Add(new Setter(Control.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(inactiveSelectedCellBackgroundColor)));
+            inactive.Setters.Add(new Setter(Control.BorderBrushProperty, BrushExt.CreateSolidColorBrushFromString(inactiveSelectedCellBorderColor)));
             cellStyle.Triggers.Add(inactive);
             source.CellStyle = cellStyle;
             return source;
@@ -112,21 +112,6 @@ namespace FasterWPF
             style.Setters.Add(new Setter(property, value));
             source.ColumnHeaderStyle = style;
             return source;
-        }
-
-        private static Trigger NewTrigger(DependencyProperty property, object value, params Setter[] setters)
-        {
-            Trigger trigger = new Trigger() { Property = property, Value = value };
-            foreach (Setter setter in setters)
-            {
-                trigger.Setters.Add(setter);
-            }
-            return trigger;
-        }
-
-        private static Brush ToBrush(string color)
-        {
-            return (Brush)new BrushConverter().ConvertFromString(color);
         }
     }
 

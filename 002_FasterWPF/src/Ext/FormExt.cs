@@ -29,8 +29,8 @@ namespace FasterWPF
             listBox.SetCompositeGridDimensions(itemRows, 1, listBoxSettings.ItemHeight, GridUnitType.Pixel);
             listBox.SetItemBorderColorAndThickness(listBoxSettings.ItemBorderColor, listBoxSettings.ItemBorderThickness);
             ItemContainerLook.SetItemMinWidth(listBox, listBoxSettings.ItemMinWidth);
-            listBox.SetSelectedContentControlColor((Color)ColorConverter.ConvertFromString(listBoxSettings.HighlightBackgroundColor));
-            listBox.SetSelectedContentControlForeground(new SolidColorBrush((Color)ColorConverter.ConvertFromString(listBoxSettings.HighlightForegroundColor)));
+            listBox.SetSelectedContentControlColor(BrushExt.CreateColorFromString(listBoxSettings.HighlightBackgroundColor));
+            listBox.SetSelectedContentControlForeground(BrushExt.CreateSolidColorBrushFromString(listBoxSettings.HighlightForegroundColor));
             ScrollViewerStyle.ApplyToScrollViewer(listBox, listBoxSettings.ScrollViewerMouseOverColor, listBoxSettings.ScrollViewerPressedColor, listBoxSettings.ScrollViewerBackgroundColor);
             if (selectionChanged != null)
             {

@@ -100,8 +100,8 @@ namespace FasterWPF
             header.SetValue(FrameworkElement.HorizontalAlignmentProperty, HorizontalAlignment.Center);
             header.SetValue(FrameworkElement.VerticalAlignmentProperty, VerticalAlignment.Center);
             FrameworkElementFactory border = new FrameworkElementFactory(typeof(Border), "Bd");
-            border.SetValue(Border.BorderBrushProperty, ToBrush(borderBrush));
-            border.SetValue(Border.BackgroundProperty, ToBrush(background));
+            border.SetValue(Border.BorderBrushProperty, BrushExt.CreateSolidColorBrushFromString(borderBrush));
+            border.SetValue(Border.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(background));
             border.SetValue(Border.BorderThicknessProperty, new Thickness(1, 1, 1, 0));
             border.SetValue(Border.CornerRadiusProperty, new CornerRadius(3, 3, 0, 0));
             border.SetValue(Border.PaddingProperty, new Thickness(6, 2, 6, 2));
@@ -109,25 +109,10 @@ namespace FasterWPF
             border.AppendChild(header);
 
             ControlTemplate template = new ControlTemplate(typeof(TabItem)) { VisualTree = border };
-            template.Triggers.Add(NewTrigger(UIElement.IsMouseOverProperty, true, new Setter(Border.BorderBrushProperty, ToBrush(mouseOverBorderBrush), "Bd"), new Setter(Border.BackgroundProperty, ToBrush(mouseOverColor), "Bd")));
-            template.Triggers.Add(NewTrigger(TabItem.IsSelectedProperty, true, new Setter(Border.BackgroundProperty, ToBrush(selectedBackground), "Bd"), new Setter(Panel.ZIndexProperty, 1)));
-            template.Triggers.Add(NewTrigger(UIElement.IsEnabledProperty, false, new Setter(Border.BackgroundProperty, ToBrush(disabledBackground), "Bd"), new Setter(Border.BorderBrushProperty, ToBrush(disabledBorderBrush), "Bd")));
+            template.Triggers.Add(Helpers.NewTrigger(UIElement.IsMouseOverProperty, true, new Setter(Border.BorderBrushProperty, BrushExt.CreateSolidColorBrushFromString(mouseOverBorderBrush), "Bd"), new Setter(Border.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(mouseOverColor), "Bd")));
+            template.Triggers.Add(Helpers.NewTrigger(TabItem.IsSelectedProperty, true, new Setter(Border.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(selectedBackground), "Bd"), new Setter(Panel.ZIndexProperty, 1)));
+            template.Triggers.Add(Helpers.NewTrigger(UIElement.IsEnabledProperty, false, new Setter(Border.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(disabledBackground), "Bd"), new Setter(Border.BorderBrushProperty, BrushExt.CreateSolidColorBrushFromString(disabledBorderBrush), "Bd")));
             return template;
-        }
-
-        private static Trigger NewTrigger(DependencyProperty property, object value, params Setter[] setters)
-        {
-            Trigger trigger = new Trigger() { Property = property, Value = value };
-            foreach (Setter setter in setters)
-            {
-                trigger.Setters.Add(setter);
-            }
-            return trigger;
-        }
-
-        private static Brush ToBrush(string color)
-        {
-            return (Brush)new BrushConverter().ConvertFromString(color);
         }
     }
 

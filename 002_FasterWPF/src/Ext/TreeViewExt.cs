@@ -56,21 +56,21 @@ namespace FasterWPF
         {
             FrameworkElementFactory arrow = new FrameworkElementFactory(typeof(System.Windows.Shapes.Path), "Arrow");
             arrow.SetValue(System.Windows.Shapes.Path.DataProperty, Geometry.Parse("M 0 0 L 5 5 L 0 10 Z"));
-            arrow.SetValue(System.Windows.Shapes.Shape.FillProperty, ToBrush(arrowFill));
-            arrow.SetValue(System.Windows.Shapes.Shape.StrokeProperty, ToBrush(arrowStroke));
+            arrow.SetValue(System.Windows.Shapes.Shape.FillProperty, BrushExt.CreateSolidColorBrushFromString(arrowFill));
+            arrow.SetValue(System.Windows.Shapes.Shape.StrokeProperty, BrushExt.CreateSolidColorBrushFromString(arrowStroke));
             arrow.SetValue(FrameworkElement.HorizontalAlignmentProperty, HorizontalAlignment.Center);
             arrow.SetValue(FrameworkElement.VerticalAlignmentProperty, VerticalAlignment.Center);
             FrameworkElementFactory arrowBorder = new FrameworkElementFactory(typeof(Border));
             arrowBorder.SetValue(Border.BackgroundProperty, Brushes.Transparent);
             arrowBorder.AppendChild(arrow);
             ControlTemplate expanderTemplate = new ControlTemplate(typeof(ToggleButton)) { VisualTree = arrowBorder };
-            expanderTemplate.Triggers.Add(NewTrigger(UIElement.IsMouseOverProperty, true,
-                new Setter(System.Windows.Shapes.Shape.FillProperty, ToBrush(mouseOverArrowFill), "Arrow"),
-                new Setter(System.Windows.Shapes.Shape.StrokeProperty, ToBrush(mouseOverArrowStroke), "Arrow")));
-            expanderTemplate.Triggers.Add(NewTrigger(ToggleButton.IsCheckedProperty, true,
+            expanderTemplate.Triggers.Add(Helpers.NewTrigger(UIElement.IsMouseOverProperty, true,
+                new Setter(System.Windows.Shapes.Shape.FillProperty, BrushExt.CreateSolidColorBrushFromString(mouseOverArrowFill), "Arrow"),
+                new Setter(System.Windows.Shapes.Shape.StrokeProperty, BrushExt.CreateSolidColorBrushFromString(mouseOverArrowStroke), "Arrow")));
+            expanderTemplate.Triggers.Add(Helpers.NewTrigger(ToggleButton.IsCheckedProperty, true,
                 new Setter(System.Windows.Shapes.Path.DataProperty, Geometry.Parse("M 0 0 L 10 0 L 5 5 Z"), "Arrow"),
-                new Setter(System.Windows.Shapes.Shape.FillProperty, ToBrush(expandedArrowFill), "Arrow"),
-                new Setter(System.Windows.Shapes.Shape.StrokeProperty, ToBrush(expandedArrowStroke), "Arrow")));
+                new Setter(System.Windows.Shapes.Shape.FillProperty, BrushExt.CreateSolidColorBrushFromString(expandedArrowFill), "Arrow"),
+                new Setter(System.Windows.Shapes.Shape.StrokeProperty, BrushExt.CreateSolidColorBrushFromString(expandedArrowStroke), "Arrow")));
 
             FrameworkElementFactory expander = new FrameworkElementFactory(typeof(ToggleButton), "Expander");
             expander.SetValue(Control.TemplateProperty, expanderTemplate);
@@ -101,16 +101,16 @@ namespace FasterWPF
             panel.AppendChild(itemsHost);
 
             ControlTemplate itemTemplate = new ControlTemplate(typeof(TreeViewItem)) { VisualTree = panel };
-            itemTemplate.Triggers.Add(NewTrigger(TreeViewItem.IsExpandedProperty, false, new Setter(UIElement.VisibilityProperty, Visibility.Collapsed, "ItemsHost")));
-            itemTemplate.Triggers.Add(NewTrigger(ItemsControl.HasItemsProperty, false, new Setter(UIElement.VisibilityProperty, Visibility.Hidden, "Expander")));
-            itemTemplate.Triggers.Add(NewTrigger(TreeViewItem.IsSelectedProperty, true,
-                new Setter(Border.BackgroundProperty, ToBrush(selectedBackground), "Bd"),
-                new Setter(Control.ForegroundProperty, ToBrush(selectedForeground))));
+            itemTemplate.Triggers.Add(Helpers.NewTrigger(TreeViewItem.IsExpandedProperty, false, new Setter(UIElement.VisibilityProperty, Visibility.Collapsed, "ItemsHost")));
+            itemTemplate.Triggers.Add(Helpers.NewTrigger(ItemsControl.HasItemsProperty, false, new Setter(UIElement.VisibilityProperty, Visibility.Hidden, "Expander")));
+            itemTemplate.Triggers.Add(Helpers.NewTrigger(TreeViewItem.IsSelectedProperty, true,
+                new Setter(Border.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(selectedBackground), "Bd"),
+                new Setter(Control.ForegroundProperty, BrushExt.CreateSolidColorBrushFromString(selectedForeground))));
             MultiTrigger inactive = new MultiTrigger();
             inactive.Conditions.Add(new Condition(TreeViewItem.IsSelectedProperty, true));
             inactive.Conditions.Add(new Condition(Selector.IsSelectionActiveProperty, false));
-            inactive.Setters.Add(new Setter(Border.BackgroundProperty, ToBrush(inactiveSelectedBackground), "Bd"));
-            inactive.Setters.Add(new Setter(Control.ForegroundProperty, ToBrush(inactiveSelectedForeground)));
+            inactive.Setters.Add(new Setter(Border.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(inactiveSelectedBackground), "Bd"));
+            inactive.Setters.Add(new Setter(Control.ForegroundProperty, BrushExt.CreateSolidColorBrushFromString(inactiveSelectedForeground)));
             itemTemplate.Triggers.Add(inactive);
             return SetItemProperty(source, Control.TemplateProperty, itemTemplate);
         }
@@ -124,21 +124,6 @@ namespace FasterWPF
             style.Setters.Add(new Setter(property, value));
             source.Resources[typeof(TreeViewItem)] = style;
             return source;
-        }
-
-        private static Trigger NewTrigger(DependencyProperty property, object value, params Setter[] setters)
-        {
-            Trigger trigger = new Trigger() { Property = property, Value = value };
-            foreach (Setter setter in setters)
-            {
-                trigger.Setters.Add(setter);
-            }
-            return trigger;
-        }
-
-        private static Brush ToBrush(string color)
-        {
-            return (Brush)new BrushConverter().ConvertFromString(color);
         }
     }
 
