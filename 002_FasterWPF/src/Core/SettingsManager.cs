@@ -243,11 +243,12 @@ namespace FasterWPF
 
         private static Action<K> PropertySetter<K>(string propertyName, object value) where K : FrameworkElement
         {
-            if (typeof(K).GetProperty(propertyName, BindingFlags.Public | BindingFlags.Instance) == null)
+            PropertyInfo property = typeof(K).GetProperty(propertyName, BindingFlags.Public | BindingFlags.Instance);
+            if (property == null)
             {
                 throw new InvalidPropertyException(typeof(K).Name + " has no property " + propertyName + ".", propertyName);
             }
-            return (child) => child.GetType().GetProperty(propertyName, BindingFlags.Public | BindingFlags.Instance).SetValue(child, value);
+            return (child) => property.SetValue(child, value);
         }
 
         /// <summary>
