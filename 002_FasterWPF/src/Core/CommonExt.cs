@@ -512,25 +512,7 @@ namespace FasterWPF
         /// </summary>
         internal static List<FrameworkElement> ParentsAtAndBelow(FrameworkElement element)
         {
-            List<FrameworkElement> parents = new List<FrameworkElement>();
-            Queue<DependencyObject> queue = new Queue<DependencyObject>();
-            queue.Enqueue(element);
-            while (queue.Count > 0)
-            {
-                DependencyObject current = queue.Dequeue();
-                if (current is FrameworkElement && ((FrameworkElement)current).IsThisElementAParent())
-                {
-                    parents.Add((FrameworkElement)current);
-                }
-                foreach (object child in LogicalTreeHelper.GetChildren(current))
-                {
-                    if (child is DependencyObject)
-                    {
-                        queue.Enqueue((DependencyObject)child);
-                    }
-                }
-            }
-            return parents;
+            return new[] { element }.Concat(Selectors.Select.Descendants(element, false)).Where(fe => fe.IsThisElementAParent()).ToList();
         }
 
         /// <summary>

@@ -133,6 +133,14 @@ namespace FasterWPF
                 return;
             }
             grid.SetValue(FixedGridProperty, gridSettings.RowHeights != null);
+            SetRowsAndColumns(grid, gridSettings);
+        }
+
+        /// <summary>
+        /// Replaces the rows and columns of a Grid with the ones the settings name.
+        /// </summary>
+        internal static void SetRowsAndColumns(Grid grid, GridSettings gridSettings)
+        {
             grid.RowDefinitions.Clear();
             grid.ColumnDefinitions.Clear();
             for (int i = 0; i < gridSettings.NumRows; i++)

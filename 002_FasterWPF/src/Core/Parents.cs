@@ -227,22 +227,26 @@ namespace FasterWPF
     }
 
     /// <summary>
-    /// IParent of a ContentControl container, which shows one item Border as its Content: adding
-    /// replaces the one there, and removing clears it.
+    /// IParent of a container that shows one item Border: adding replaces the one there, and
+    /// removing clears it.
     /// </summary>
-    public class ContentParent : IParent
+    public abstract class SingleItemParent : IParent
     {
+        protected abstract object GetItem(object chain);
+
+        protected abstract void SetItem(object chain, Border item);
+
         public object Add<T>(object chain, string key, T args, Border itemToAdd)
         {
-            ((ContentControl)chain).Content = itemToAdd;
+            SetItem(chain, itemToAdd);
             return chain;
         }
 
         public void Remove(object chain, string key, Border itemToRemove)
         {
-            if (((ContentControl)chain).Content == itemToRemove)
+            if (GetItem(chain) == itemToRemove)
             {
-                ((ContentControl)chain).Content = null;
+                SetItem(chain, null);
             }
             SettingsManager.GetIComposite((FrameworkElement)chain).RemoveFromChain(itemToRemove);
         }
@@ -259,6 +263,22 @@ namespace FasterWPF
 
         public void SetSelected(object chain, Border itemToSetAsSelected)
         {
+        }
+    }
+
+    /// <summary>
+    /// IParent of a ContentControl container: its one item Border is the Content.
+    /// </summary>
+    public class ContentParent : SingleItemParent
+    {
+        protected override object GetItem(object chain)
+        {
+            return ((ContentControl)chain).Content;
+        }
+
+        protected override void SetItem(object chain, Border item)
+        {
+            ((ContentControl)chain).Content = item;
         }
     }
 
@@ -273,35 +293,16 @@ namespace FasterWPF
     /// IParent of a Decorator container (such as AdornerDecorator): its one item Border is the
     /// Child.
     /// </summary>
-    public class DecoratorParent : IParent
+    public class DecoratorParent : SingleItemParent
     {
-        public object Add<T>(object chain, string key, T args, Border itemToAdd)
+        protected override object GetItem(object chain)
         {
-            ((Decorator)chain).Child = itemToAdd;
-            return chain;
+            return ((Decorator)chain).Child;
         }
 
-        public void Remove(object chain, string key, Border itemToRemove)
+        protected override void SetItem(object chain, Border item)
         {
-            if (((Decorator)chain).Child == itemToRemove)
-            {
-                ((Decorator)chain).Child = null;
-            }
-            SettingsManager.GetIComposite((FrameworkElement)chain).RemoveFromChain(itemToRemove);
-        }
-
-        public Dictionary<string, object> RetrieveDictionary(object chain)
-        {
-            return ((FrameworkElement)chain).GetCompositeLookupDictionary();
-        }
-
-        public List<Border> RetrieveCollection(object chain)
-        {
-            return ((FrameworkElement)chain).GetCompositeLookupDictionary().Values.OfType<Border>().ToList();
-        }
-
-        public void SetSelected(object chain, Border itemToSetAsSelected)
-        {
+            ((Decorator)chain).Child = item;
         }
     }
 }

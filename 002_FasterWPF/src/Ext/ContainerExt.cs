@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
@@ -22,20 +23,7 @@ namespace FasterWPF
         /// </summary>
         public static Grid Initialize(this Grid source, double width, double height, int zIndex, ContainerType containerType, int numRows, int numColumns, double rowHeight, GridUnitType rowUnitType, double columnWidth, GridUnitType columnUnitType)
         {
-            source.Width = width;
-            source.Height = height;
-            Panel.SetZIndex(source, zIndex);
-            source.RowDefinitions.Clear();
-            source.ColumnDefinitions.Clear();
-            for (int i = 0; i < numRows; i++)
-            {
-                source.RowDefinitions.Add(new RowDefinition() { Height = Length(rowHeight, rowUnitType) });
-            }
-            for (int i = 0; i < numColumns; i++)
-            {
-                source.ColumnDefinitions.Add(new ColumnDefinition() { Width = Length(columnWidth, columnUnitType) });
-            }
-            return SettingsManager.InitializeAsContainer(source, containerType, new GridParent());
+            return Initialize(source, width, height, zIndex, containerType, numRows, numColumns, new List<double>() { rowHeight }, new List<GridUnitType>() { rowUnitType }, columnWidth, columnUnitType);
         }
 
         /// <summary>
@@ -44,17 +32,27 @@ namespace FasterWPF
         /// </summary>
         public static Grid Initialize(this Grid source, double width, double height, int zIndex, ContainerType containerType, int numRows, int numColumns, double rowHeight, GridUnitType rowUnitType, double columnWidth, GridUnitType columnUnitType, double firstRowHeight, GridUnitType firstRowUnitType)
         {
-            source.Initialize(width, height, zIndex, containerType, numRows, numColumns, rowHeight, rowUnitType, columnWidth, columnUnitType);
-            if (source.RowDefinitions.Count > 0)
-            {
-                source.RowDefinitions[0].Height = Length(firstRowHeight, firstRowUnitType);
-            }
-            return source;
+            return Initialize(source, width, height, zIndex, containerType, numRows, numColumns, new List<double>() { firstRowHeight, rowHeight }, new List<GridUnitType>() { firstRowUnitType, rowUnitType }, columnWidth, columnUnitType);
         }
 
-        private static GridLength Length(double size, GridUnitType unitType)
+        /// <summary>
+        /// Row i takes the i-th height and unit, the rows past the lists the last ones.
+        /// </summary>
+        private static Grid Initialize(Grid source, double width, double height, int zIndex, ContainerType containerType, int numRows, int numColumns, List<double> rowHeights, List<GridUnitType> rowUnitTypes, double columnWidth, GridUnitType columnUnitType)
         {
-            return unitType == GridUnitType.Auto ? GridLength.Auto : new GridLength(size, unitType);
+            source.Width = width;
+            source.Height = height;
+            Panel.SetZIndex(source, zIndex);
+            Composite.SetRowsAndColumns(source, new GridSettings()
+            {
+                NumRows = numRows,
+                NumColumns = numColumns,
+                RowHeights = rowHeights,
+                RowUnitTypes = rowUnitTypes,
+                ColWidths = new List<double>() { columnWidth },
+                ColUnitTypes = new List<GridUnitType>() { columnUnitType }
+            });
+            return SettingsManager.InitializeAsContainer(source, containerType, new GridParent());
         }
     }
 

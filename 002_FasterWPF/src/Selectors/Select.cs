@@ -43,7 +43,7 @@ namespace FasterWPF.Selectors
         /// <summary>
         /// Every element below source, each once, top down.
         /// </summary>
-        private static List<FrameworkElement> Descendants(FrameworkElement source, bool useVisualTree)
+        internal static List<FrameworkElement> Descendants(FrameworkElement source, bool useVisualTree)
         {
             List<FrameworkElement> found = new List<FrameworkElement>();
             HashSet<DependencyObject> seen = new HashSet<DependencyObject>() { source };
