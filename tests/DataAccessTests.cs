@@ -15,7 +15,7 @@ namespace Tests
     /// </summary>
     public class DataAccessTests : IDisposable
     {
-        private readonly string _file = Path.GetTempFileName();
+        private string _file = Path.GetTempFileName();
         private ISimpleDataAccess _data;
 
         private ISimpleDataAccess Open(SQLParms.DataAccessType type)

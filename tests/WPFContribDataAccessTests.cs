@@ -15,7 +15,7 @@ namespace Tests
     /// </summary>
     public class WPFContribDataAccessTests : IDisposable
     {
-        private readonly SQLParms _parms = new SQLParms();
+        private SQLParms _parms = new SQLParms();
         private string _emptyFile;
 
         private SQLParms Open(string file)
@@ -60,7 +60,8 @@ namespace Tests
         {
             // Page 5: fromNum 1000, toNum 1250, passed as offset "1000" and increment "250"; only
             // 234 records are left.
-            int fromNum = 1000, toNum = 1250;
+            int fromNum = 1000;
+            int toNum = 1250;
             List<long> ids = new List<long>();
             DataAccess.LoadData(OpenShipped(), fromNum.ToString(), (toNum - fromNum).ToString(), dr => ids.Add((long)dr[0]));
 

@@ -72,8 +72,7 @@ namespace FasterWPFDemo
         }
 
         /// <summary>
-        /// Keeps a control or any other value under key, replacing any kept there. Code built without
-        /// WPF (the tests) names the argument `control:` to pick this overload.
+        /// Keeps a control or any other value under key, replacing any kept there.
         /// </summary>
         public static void PutInGlobalStore(string storeGuid, string key, object control)
         {

@@ -463,7 +463,7 @@ namespace FasterWPFDemo
                     var canvas = (Canvas)Application.Current.Properties["Canvas"];
 
                     // A new key on every click means each launch gets its own dialog; the OK
-                    // dialog and the list box dialog below share this key.
+                    // dialog and the list box dialog below each get their own key.
                     var guid = Guid.NewGuid().ToString();
 
                     var dialogSettings = new TitleSettings
@@ -524,10 +524,10 @@ namespace FasterWPFDemo
                         ItemBorderColor = Brushes.Black
                     };
 
-                    // The OK dialog is shown first with the same key as the list box dialog that
-                    // follows, so both belong to one launch.
+                    // The OK dialog is shown first; the list box dialog that follows needs a key of
+                    // its own, as a dialog is built only when no composite has its key.
                     DialogHelpers.ShowOKDialog(canvas, guid, "hello", 297, 35, 300, Brushes.Black, new Thickness(1, 1, 1, 1), Brushes.LightSteelBlue, Brushes.Gray, Brushes.White, Brushes.White, Brushes.Blue, true);
-                    DialogHelpers.ShowListBoxDialog(canvas, guid, 297, 44, 135, 300, 320, 300, 150, Brushes.Black, new Thickness(3, 3, 3, 3), Brushes.LightSteelBlue,
+                    DialogHelpers.ShowListBoxDialog(canvas, Guid.NewGuid().ToString(), 297, 44, 135, 300, 320, 300, 150, Brushes.Black, new Thickness(3, 3, 3, 3), Brushes.LightSteelBlue,
                         listBoxSettings, dialogSettings, labelSettings,
 
                         "1", new Thickness(4, 0, 10, 4),  Brushes.Gainsboro, Brushes.AliceBlue, Brushes.Black, Brushes.WhiteSmoke, true, Helpers.SetFocus.ListBox, 3,

@@ -59,7 +59,7 @@ namespace FasterWPFDemo
         /// </summary>
         private class BarChart : Forms.Control
         {
-            private readonly List<Travel> _travels;
+            private List<Travel> _travels;
 
             public BarChart(List<Travel> travels)
             {

@@ -22,8 +22,8 @@ namespace FasterWPFDemo
         private string _userCtlGuid = null;
         public string UserControlGuid { get { return _userCtlGuid; } set { _userCtlGuid = value; } }
 
-        private readonly List<string> _headers = new List<string> { "Attraction", "Currency", "Percent", "Notes" };
-        private readonly List<DecimalUpDown> _currencyEditors = new List<DecimalUpDown>();
+        private List<string> _headers = new List<string> { "Attraction", "Currency", "Percent", "Notes" };
+        private List<DecimalUpDown> _currencyEditors = new List<DecimalUpDown>();
 
         public TabItem07()
         {

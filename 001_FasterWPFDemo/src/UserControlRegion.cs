@@ -23,7 +23,7 @@ namespace FasterWPFDemo
         }
 
         /// <summary>
-        /// Finds the composite `key` anywhere in the region, such as the one a user control keeps
+        /// Finds the composite key anywhere in the region, such as the one a user control keeps
         /// under its own UserControlGuid.
         /// </summary>
         public bool TrySelectCompositeByKey(string key, out Border composite)

@@ -9,7 +9,7 @@ namespace FunDemo
     public static partial class Actions
     {
         /// <summary>
-        /// Adds a caption label and a text box as row `row` of the dialog panel, each in a
+        /// Adds a caption label and a text box as row row of the dialog panel, each in a
         /// composite laid out by gs, and returns the box.
         /// </summary>
         public static TextBox createLabelAndTextBox(string caption, StackPanel sp, GridSettings gs, FontSettings fs, int row)

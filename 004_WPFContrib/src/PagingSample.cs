@@ -14,13 +14,13 @@ namespace WPFContrib
     /// </summary>
     public class PagingSample
     {
-        private readonly double paddingRight;
-        private readonly double paddingLeft;
+        private double _paddingRight;
+        private double _paddingLeft;
 
         public PagingSample(double paddingRight, double paddingLeft, string pagingTitle)
         {
-            this.paddingRight = paddingRight;
-            this.paddingLeft = paddingLeft;
+            _paddingRight = paddingRight;
+            _paddingLeft = paddingLeft;
             TitleLabel = new Label { Content = pagingTitle, Height = 30, FontSize = 14, FontWeight = FontWeights.Bold };
         }
 
@@ -43,10 +43,11 @@ namespace WPFContrib
         /// </summary>
         public StackPanel BuildPagingControl(double width, double height, int pagingSizer, int recordCountPerPage, Action<DataGrid, int, int> actionDataRecycled, Action<DataGrid, int, int> actionDataUnloaded)
         {
-            StackPanel bar = new StackPanel { Width = width, Height = height, Orientation = Orientation.Horizontal, Margin = new Thickness(paddingLeft, 5, paddingRight, 0) };
+            StackPanel bar = new StackPanel { Width = width, Height = height, Orientation = Orientation.Horizontal, Margin = new Thickness(_paddingLeft, 5, _paddingRight, 0) };
             for (int page = 1; page <= pagingSizer; page++)
             {
-                int fromNum = (page - 1) * recordCountPerPage, toNum = page * recordCountPerPage;
+                int fromNum = (page - 1) * recordCountPerPage;
+                int toNum = page * recordCountPerPage;
                 Action<DataGrid, int, int> pageAction = page == pagingSizer ? actionDataRecycled : actionDataUnloaded;
                 bar.Children.Add(FlatDesignStyle.NewFlatButton(height, height - 4, page.ToString(), VerticalAlignment.Center, HorizontalAlignment.Center, Brushes.Gray, new Thickness(1),
                     Brushes.White, new CornerRadius(2), new Thickness(0), new Thickness(2), Brushes.LightGray, (o, e) => pageAction(MainDataGrid, fromNum, toNum)));
@@ -62,8 +63,8 @@ namespace WPFContrib
         /// </summary>
         public StackPanel BuildDataGridInStackPanel(double width, double height, StackPanel pagingControl)
         {
-            MainDataGrid.Initialize(width - paddingLeft - paddingRight, height - TitleLabel.Height - pagingControl.Height - 20, ContainerType.VerticalPanel, Brushes.White, Brushes.Gray, Brushes.LightGray, new Thickness(1));
-            MainDataGrid.Margin = new Thickness(paddingLeft, 0, paddingRight, 0);
+            MainDataGrid.Initialize(width - _paddingLeft - _paddingRight, height - TitleLabel.Height - pagingControl.Height - 20, ContainerType.VerticalPanel, Brushes.White, Brushes.Gray, Brushes.LightGray, new Thickness(1));
+            MainDataGrid.Margin = new Thickness(_paddingLeft, 0, _paddingRight, 0);
             StackPanel panel = new StackPanel { Width = width, Height = height, Orientation = Orientation.Vertical };
             panel.Children.Add(TitleLabel);
             panel.Children.Add(MainDataGrid);

@@ -17,7 +17,9 @@ namespace WPFContrib
     public class SquaresNavigator
     {
         private const int BlockSize = 198;
-        private const double Side = 40, Gap = 5, Width = 610;
+        private const double Side = 40;
+        private const double Gap = 5;
+        private const double Width = 610;
 
         // The caption label is stacked just under this canvas's composite, whose Canvas container
         // takes no height, so the label (35 high within a 1 px border) covers the first 39 px: the
@@ -36,7 +38,9 @@ namespace WPFContrib
             int perRow = (int)((Width + Gap) / (Side + Gap));
             for (int i = 0; i < tiles; i++)
             {
-                string offset = (i * BlockSize).ToString(), increment = BlockSize.ToString(), name = names[i];
+                string offset = (i * BlockSize).ToString();
+                string increment = BlockSize.ToString();
+                string name = names[i];
                 // The number takes no mouse input, so over it the tile is still directly under the
                 // mouse, as the hover action requires.
                 Border tile = new Border

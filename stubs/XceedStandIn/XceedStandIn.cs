@@ -25,8 +25,7 @@ namespace Xceed.Wpf.Toolkit
     /// A text box of a decimal Value shown with FormatString ("C2" currency, "P2" percent, ...).
     /// Value follows the text as it is typed (a percent as its hundredth; empty text is null, text
     /// that is no number keeps the last value); leaving the box shows Value formatted again. The Up
-    /// and Down keys, and the mouse wheel while the box has the focus, step Value by Increment. The
-    /// real control's spinner buttons are left out.
+    /// and Down keys step Value by Increment. The real control's spinner buttons are left out.
     /// </summary>
     public class DecimalUpDown : TextBox
     {
@@ -62,14 +61,6 @@ namespace Xceed.Wpf.Toolkit
                     e.Handled = true;
                     Value = (_value ?? 0m) + (e.Key == Key.Up ? Increment : -Increment);
                     CaretIndex = Text.Length;
-                }
-            };
-            PreviewMouseWheel += (s, e) =>
-            {
-                if (IsKeyboardFocusWithin)
-                {
-                    e.Handled = true;
-                    Value = (_value ?? 0m) + (e.Delta > 0 ? Increment : -Increment);
                 }
             };
         }

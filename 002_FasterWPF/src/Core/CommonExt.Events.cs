@@ -220,7 +220,7 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// Subscribes the K at row and column of the composite `key` already on the parent.
+        /// Subscribes the K at row and column of the composite key already on the parent.
         /// </summary>
         public static T SubscribeEventOnChild<K, T, E>(this T chain, string key, int row, int column, string eventName, Action<EventPattern<E>> handler) where K : FrameworkElement where T : FrameworkElement where E : EventArgs
         {

@@ -176,7 +176,7 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// Starts the composite `key`; a key already on the parent is refused.
+        /// Starts the composite key; a key already on the parent is refused.
         /// </summary>
         public static T BeginComposite<T>(this T chain, string key) where T : FrameworkElement
         {
@@ -223,7 +223,7 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// Adds the composite `key` at once and then lets the action fill its ContentControl with
+        /// Adds the composite key at once and then lets the action fill its ContentControl with
         /// cc.AddExisting / cc.AddAnything.
         /// </summary>
         public static Border AddComposite<T, A>(this T chain, string key, A args, Action<ContentControl> addUIElementsAction) where T : FrameworkElement
@@ -263,7 +263,7 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// Adds to the composite `key` that owns this ContentControl (used inside AddComposite).
+        /// Adds to the composite key that owns this ContentControl (used inside AddComposite).
         /// </summary>
         public static ContentControl AddExisting<K, T>(this ContentControl chain, string key, int row, int column, K existingElement) where K : FrameworkElement where T : FrameworkElement
         {
@@ -353,24 +353,20 @@ namespace FasterWPF
             return chain;
         }
 
-        private static void SetBackground(FrameworkElement element, Brush brush)
+        private static DependencyProperty BackgroundProperty(FrameworkElement container)
         {
-            if (element is Panel)
-            {
-                ((Panel)element).Background = brush;
-            }
-            else if (element is Control)
-            {
-                ((Control)element).Background = brush;
-            }
+            return container is Control ? Control.BackgroundProperty : Panel.BackgroundProperty;
         }
 
         /// <summary>
-        /// Background of the current composite's inner container (C names its expected type).
+        /// Background of the current composite's inner container (C names its expected type). It
+        /// is set in a derived Style, as BorderExt.ChangeBackgroundColor does, since a local value
+        /// would always win over a mouse-over trigger.
         /// </summary>
         public static T SetColorOnContainer<C, T>(this T chain, Brush brush) where C : FrameworkElement where T : FrameworkElement
         {
-            SetBackground(Container(Current(chain)), brush);
+            FrameworkElement container = Container(Current(chain));
+            container.Style = Helpers.DerivedStyle(container.GetType(), container.Style, BackgroundProperty(container), brush);
             return chain;
         }
 
@@ -382,9 +378,7 @@ namespace FasterWPF
         {
             FrameworkElement container = Container(Current(chain));
             Style style = new Style(container.GetType(), container.Style);
-            Trigger trigger = new Trigger() { Property = UIElement.IsMouseOverProperty, Value = true };
-            trigger.Setters.Add(new Setter(container is Control ? Control.BackgroundProperty : Panel.BackgroundProperty, brush));
-            style.Triggers.Add(trigger);
+            style.Triggers.Add(Helpers.NewTrigger(UIElement.IsMouseOverProperty, true, new Setter(BackgroundProperty(container), brush)));
             container.Style = style;
             return chain;
         }
@@ -409,7 +403,7 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// Takes the composite `key` off the parent through its IParent, which also drops it from
+        /// Takes the composite key off the parent through its IParent, which also drops it from
         /// the lookups.
         /// </summary>
         public static T RemoveByKey<T>(this T chain, string key) where T : FrameworkElement
@@ -599,7 +593,7 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// The Label of composite `key` whose content reads `content`, or null.
+        /// The Label of composite key whose content reads content, or null.
         /// </summary>
         public static Label FindLabelByContent<T>(this T chain, string key, string content) where T : FrameworkElement
         {

@@ -34,8 +34,8 @@ namespace FasterWPF
         private static readonly DependencyProperty FixedGridProperty =
             DependencyProperty.RegisterAttached("FixedGrid", typeof(bool), typeof(Composite), new PropertyMetadata(false));
 
-        private readonly FrameworkElement _owner;
-        private readonly ContainerType _containerType;
+        private FrameworkElement _owner;
+        private ContainerType _containerType;
 
         public Composite(FrameworkElement owner, ContainerType containerType)
         {

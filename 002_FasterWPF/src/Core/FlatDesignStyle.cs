@@ -12,7 +12,7 @@ namespace FasterWPF
     /// Flat buttons: Borders with text, or Grid tiles with an icon and a caption, that change
     /// colour under the mouse and run an action on a click.
     /// </summary>
-    public static partial class FlatDesignStyle
+    public static class FlatDesignStyle
     {
         /// <summary>
         /// A flat Border button; the alignments place its text.

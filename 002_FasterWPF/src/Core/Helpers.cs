@@ -1,6 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 
 namespace FasterWPF
 {
@@ -22,6 +23,32 @@ namespace FasterWPF
         internal static Trigger NewTrigger(DependencyProperty property, object value, params Setter[] setters)
         {
             Trigger trigger = new Trigger() { Property = property, Value = value };
+            foreach (Setter setter in setters)
+            {
+                trigger.Setters.Add(setter);
+            }
+            return trigger;
+        }
+
+        /// <summary>
+        /// A style based on baseStyle, with one more setter.
+        /// </summary>
+        internal static Style DerivedStyle(Type targetType, Style baseStyle, DependencyProperty property, object value)
+        {
+            Style style = new Style(targetType, baseStyle);
+            style.Setters.Add(new Setter(property, value));
+            return style;
+        }
+
+        /// <summary>
+        /// A style trigger that applies the setters while the item is selected and its selector
+        /// has no focus.
+        /// </summary>
+        internal static MultiTrigger NewInactiveSelectionTrigger(DependencyProperty isSelectedProperty, params Setter[] setters)
+        {
+            MultiTrigger trigger = new MultiTrigger();
+            trigger.Conditions.Add(new Condition(isSelectedProperty, true));
+            trigger.Conditions.Add(new Condition(Selector.IsSelectionActiveProperty, false));
             foreach (Setter setter in setters)
             {
                 trigger.Setters.Add(setter);
@@ -58,11 +85,11 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// Calls the action with start to endExclusive - 1.
+        /// Calls the action count times, with start, start + 1, ... (as Enumerable.Range).
         /// </summary>
-        public static void ApplyLoop(this int start, int endExclusive, Action<int> action)
+        public static void ApplyLoop(this int start, int count, Action<int> action)
         {
-            for (int i = start; i < endExclusive; i++)
+            for (int i = start; i < start + count; i++)
             {
                 action(i);
             }

@@ -8,12 +8,29 @@ using System.Windows.Controls;
 namespace FasterWPF
 {
     /// <summary>
+    /// The two lookups of the IParents written here: the container's composites by key, and
+    /// their item Borders.
+    /// </summary>
+    public abstract class LookupParent
+    {
+        public Dictionary<string, object> RetrieveDictionary(object chain)
+        {
+            return ((FrameworkElement)chain).GetCompositeLookupDictionary();
+        }
+
+        public List<Border> RetrieveCollection(object chain)
+        {
+            return ((FrameworkElement)chain).GetCompositeLookupDictionary().Values.OfType<Border>().ToList();
+        }
+    }
+
+    /// <summary>
     /// IParent of a container that shows its item Borders in order in one collection (Children or
     /// Items). It sorts them as WrapPanelParent does: the keys are ordered by the text of a cell,
     /// and the Borders are taken out and put back in that order while the ordered key list is
     /// rebuilt.
     /// </summary>
-    public abstract class OrderedParent : IParent, ICanSort
+    public abstract class OrderedParent : LookupParent, IParent, ICanSort
     {
         protected abstract IList Items(object chain);
 
@@ -35,16 +52,6 @@ namespace FasterWPF
         {
             Items(chain).Remove(itemToRemove);
             SettingsManager.GetIComposite((FrameworkElement)chain).RemoveFromChain(itemToRemove);
-        }
-
-        public Dictionary<string, object> RetrieveDictionary(object chain)
-        {
-            return ((FrameworkElement)chain).GetCompositeLookupDictionary();
-        }
-
-        public List<Border> RetrieveCollection(object chain)
-        {
-            return ((FrameworkElement)chain).GetCompositeLookupDictionary().Values.OfType<Border>().ToList();
         }
 
         public virtual void SetSelected(object chain, Border itemToSetAsSelected)
@@ -230,7 +237,7 @@ namespace FasterWPF
     /// IParent of a container that shows one item Border: adding replaces the one there, and
     /// removing clears it.
     /// </summary>
-    public abstract class SingleItemParent : IParent
+    public abstract class SingleItemParent : LookupParent, IParent
     {
         protected abstract object GetItem(object chain);
 
@@ -249,16 +256,6 @@ namespace FasterWPF
                 SetItem(chain, null);
             }
             SettingsManager.GetIComposite((FrameworkElement)chain).RemoveFromChain(itemToRemove);
-        }
-
-        public Dictionary<string, object> RetrieveDictionary(object chain)
-        {
-            return ((FrameworkElement)chain).GetCompositeLookupDictionary();
-        }
-
-        public List<Border> RetrieveCollection(object chain)
-        {
-            return ((FrameworkElement)chain).GetCompositeLookupDictionary().Values.OfType<Border>().ToList();
         }
 
         public void SetSelected(object chain, Border itemToSetAsSelected)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
@@ -15,8 +14,7 @@ namespace FasterWPF
     /// ("ContainerType", "IComposite", "IParent", "BorderSettings", "CompositeLookup",
     /// "ChildLookup", ...). The Set... methods record settings for the children of a type (and,
     /// where given, at a row and column) of the container's composites: each is applied to every
-    /// child added later, and EndSettings also applies the ones recorded since BeginSettings to the
-    /// children already there.
+    /// child added later.
     /// </summary>
     public static class SettingsManager
     {
@@ -146,7 +144,7 @@ namespace FasterWPF
             source.SetIComposite(source.CreateIComposite());
             source.StoreSetting("IParent", parent);
             source.AddItemBorder(Brushes.Gray, new Thickness(1));
-            return source.StoreSetting("BorderSettings", new BorderSettings() { Width = double.NaN, Height = double.NaN, BorderBrush = Brushes.Gray, BorderThickness = new Thickness(0), CornerRadius = new CornerRadius(0), Padding = new Thickness(0) });
+            return source.StoreSetting("BorderSettings", NewBorderSettings());
         }
 
         /// <summary>
@@ -168,39 +166,16 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// Opens a settings chain: the settings recorded from here to EndSettings are also applied
-        /// to the children already there when EndSettings runs.
+        /// Opens a settings chain; the settings recorded up to EndSettings reach the children
+        /// added after them, not the ones already there.
         /// </summary>
         public static T BeginSettings<T>(this T chain) where T : FrameworkElement
         {
-            return chain.StoreSetting("SettingsStart", GetChildSettings(chain).Count);
+            return chain;
         }
 
         public static T EndSettings<T>(this T chain) where T : FrameworkElement
         {
-            Dictionary<string, object> settings = GetSettings(chain);
-            object start;
-            if (settings.TryGetValue("SettingsStart", out start))
-            {
-                settings.Remove("SettingsStart");
-                List<ChildSetting> recorded = GetChildSettings(chain).Skip((int)start).ToList();
-                Dictionary<string, object> children = chain.GetSetting<T, Dictionary<string, object>>("ChildLookup");
-                if (recorded.Count > 0 && children != null)
-                {
-                    foreach (KeyValuePair<string, object> kvp in children.ToList())
-                    {
-                        int row, column;
-                        CommonExt.SplitChildKey(kvp.Key, out row, out column);
-                        foreach (ChildSetting setting in recorded)
-                        {
-                            if (setting.Matches((FrameworkElement)kvp.Value, row, column))
-                            {
-                                setting.Apply((FrameworkElement)kvp.Value);
-                            }
-                        }
-                    }
-                }
-            }
             return chain;
         }
 
@@ -461,7 +436,12 @@ namespace FasterWPF
 
         internal static BorderSettings GetBorderSettings(FrameworkElement chain)
         {
-            return GetOrCreateSetting(chain, "BorderSettings", () => new BorderSettings() { Width = double.NaN, Height = double.NaN, BorderBrush = Brushes.Gray, BorderThickness = new Thickness(0), CornerRadius = new CornerRadius(0), Padding = new Thickness(0) });
+            return GetOrCreateSetting(chain, "BorderSettings", NewBorderSettings);
+        }
+
+        private static BorderSettings NewBorderSettings()
+        {
+            return new BorderSettings() { Width = double.NaN, Height = double.NaN, BorderBrush = Brushes.Gray, BorderThickness = new Thickness(0), CornerRadius = new CornerRadius(0), Padding = new Thickness(0) };
         }
 
         /// <summary>

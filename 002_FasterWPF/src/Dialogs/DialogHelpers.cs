@@ -909,8 +909,8 @@ namespace FasterWPF.Dialogs
                 // 149 height used during construction with the caller's border size.
                 mainBorder.Width = borderWidth;
                 mainBorder.Height = borderHeight;
-                // Every label inside the panel is set to 50 by 50 before the caller's form is
-                // added, so the form action may resize its own labels afterwards.
+                // Every label added to the panel from here on (the caller's form) starts at 50 by
+                // 50, so the form action may resize its own labels afterwards.
                 Action<FrameworkElement> alterUI = (fe) =>
                     {
                         if (fe is StackPanel )

@@ -22,8 +22,8 @@ namespace FasterWPF
         public enum ScaleType { ScaleUp, ScaleDown }
 
         /// <summary>
-        /// The old composite scales out over `duration` seconds, then the new one scales in over as
-        /// many. Meanwhile the container (inside the old composite) takes on `color` over
+        /// The old composite scales out over duration seconds, then the new one scales in over as
+        /// many. Meanwhile the container (inside the old composite) takes on color over
         /// colorDuration seconds, so the leaving card is seen in that colour.
         /// </summary>
         public static void ScaleOutScaleIn(Border oldComposite, Border newComposite, ScaleType scaleType, double duration, Action onCompleted, FrameworkElement container, Color color, double colorDuration)
@@ -61,7 +61,7 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// The old composite fades out over `duration` seconds, then the new one fades in over as
+        /// The old composite fades out over duration seconds, then the new one fades in over as
         /// many; the new one is left fully opaque with no animation on it.
         /// </summary>
         public static void FadeOutFadeIn(Border oldComposite, Border newComposite, double duration, Action onCompleted)
@@ -88,7 +88,7 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// Animates a double property from `from` to `to`; the end value is held afterwards.
+        /// Animates a double property between the two values given; the end value is held afterwards.
         /// </summary>
         public static T DoubleAnimate<T>(this T element, DependencyProperty property, double from, double to, TimeSpan duration, bool autoReverse, bool repeatForever) where T : FrameworkElement
         {

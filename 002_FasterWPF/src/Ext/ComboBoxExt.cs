@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 
 namespace FasterWPF
@@ -10,11 +9,11 @@ namespace FasterWPF
     /// the cell whose text stands for the item: the text the combo shows (editable) or reports as
     /// its Text, and the one typing searches.
     /// </summary>
-    public class ComboBoxParent : ItemsParent
+    public class ComboBoxParent : ListBoxParent
     {
         protected override void Place<T>(object chain, T args, Border itemToAdd)
         {
-            ItemContainerLook.RefreshItemBorder((ItemsControl)chain);
+            base.Place(chain, args, itemToAdd);
             ComboBoxArgs comboBoxArgs = args as ComboBoxArgs;
             if (comboBoxArgs != null)
             {
@@ -24,11 +23,6 @@ namespace FasterWPF
                     TextSearch.SetText(itemToAdd, textBlock.GetText());
                 }
             }
-        }
-
-        public override void SetSelected(object chain, Border itemToSetAsSelected)
-        {
-            ((Selector)chain).SelectedItem = itemToSetAsSelected;
         }
     }
 

@@ -84,13 +84,14 @@ namespace FasterWPF
 
         /// <summary>
         /// A filled header band: the text in its colour and font on the background, framed by the
-        /// border brush and thickness.
+        /// border brush and thickness; the Border is held as a ContentControl's Content, the shape
+        /// that skins look for.
         /// </summary>
         public static GroupBox CreateGroupBoxHeader(this GroupBox source, string text, Brush background, Brush foreground, string fontFamily, double fontSize, FontWeight fontWeight, FontStyle fontStyle, Brush borderBrush, Thickness borderThickness)
         {
             TextBlock headerText = new TextBlock(new Run(text)) { Foreground = foreground, Padding = new Thickness(4, 2, 4, 2) };
             FontExt.CreateFont(fontFamily, fontSize, fontWeight, fontStyle).ApplyFontSettings(headerText);
-            source.Header = new Border() { Background = background, BorderBrush = borderBrush, BorderThickness = borderThickness, Child = headerText };
+            source.Header = new ContentControl() { Focusable = false, Content = new Border() { Background = background, BorderBrush = borderBrush, BorderThickness = borderThickness, Child = headerText } };
             return source;
         }
 

@@ -33,8 +33,7 @@ namespace FasterWPF
             source.CanUserAddRows = false;
             source.IsReadOnly = true;
             source.ItemsSource = new ObservableCollection<RowContent>();
-            SettingsManager.InitializeAsContainer(source, containerType, new DataGridParent());
-            return source.SetIComposite(new Composite(source, ContainerType.VerticalPanel));
+            return SettingsManager.InitializeAsContainer(source, ContainerType.VerticalPanel, new DataGridParent());
         }
 
         /// <summary>
@@ -69,12 +68,8 @@ namespace FasterWPF
             cellStyle.Setters.Add(new Setter(Control.BorderThicknessProperty, new Thickness(cellBorderThickness)));
             cellStyle.Triggers.Add(Helpers.NewTrigger(DataGridCell.IsSelectedProperty, true, new Setter(Control.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(selectedCellBackgroundColor)),
                 new Setter(Control.BorderBrushProperty, BrushExt.CreateSolidColorBrushFromString(selectedCellBorderColor)), new Setter(Control.ForegroundProperty, selectedForeground)));
-            MultiTrigger inactive = new MultiTrigger();
-            inactive.Conditions.Add(new Condition(DataGridCell.IsSelectedProperty, true));
-            inactive.Conditions.Add(new Condition(Selector.IsSelectionActiveProperty, false));
-            inactive.Setters.Add(new Setter(Control.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(inactiveSelectedCellBackgroundColor)));
-            inactive.Setters.Add(new Setter(Control.BorderBrushProperty, BrushExt.CreateSolidColorBrushFromString(inactiveSelectedCellBorderColor)));
-            cellStyle.Triggers.Add(inactive);
+            cellStyle.Triggers.Add(Helpers.NewInactiveSelectionTrigger(DataGridCell.IsSelectedProperty, new Setter(Control.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(inactiveSelectedCellBackgroundColor)),
+                new Setter(Control.BorderBrushProperty, BrushExt.CreateSolidColorBrushFromString(inactiveSelectedCellBorderColor))));
             source.CellStyle = cellStyle;
             return source;
         }
@@ -108,16 +103,14 @@ namespace FasterWPF
         /// </summary>
         private static DataGrid SetColumnHeaderProperty(DataGrid source, DependencyProperty property, object value)
         {
-            Style style = new Style(typeof(DataGridColumnHeader), source.ColumnHeaderStyle);
-            style.Setters.Add(new Setter(property, value));
-            source.ColumnHeaderStyle = style;
+            source.ColumnHeaderStyle = Helpers.DerivedStyle(typeof(DataGridColumnHeader), source.ColumnHeaderStyle, property, value);
             return source;
         }
     }
 
     /// <summary>
     /// Places a DataGrid composite: in the row of rowKey (a new row is inserted at index row when
-    /// the key has none yet) and in column `column`. Missing columns are created with the
+    /// the key has none yet) and in column column. Missing columns are created with the
     /// matching columnHeaders as headers.
     /// </summary>
     public class DataGridArgs
@@ -143,7 +136,7 @@ namespace FasterWPF
     /// </summary>
     public class ColumnContent<T0, T1, T2, T3, T4, T5, T6, T7, T8, T9, T10>
     {
-        private readonly ContentControl[] _cells = Enumerable.Range(0, 11).Select(i => new ContentControl() { Focusable = false, IsTabStop = false }).ToArray();
+        private ContentControl[] _cells = Enumerable.Range(0, 11).Select(i => new ContentControl() { Focusable = false, IsTabStop = false }).ToArray();
 
         public ContentControl Content0 { get { return _cells[0]; } }
         public ContentControl Content1 { get { return _cells[1]; } }
@@ -168,7 +161,7 @@ namespace FasterWPF
     /// </summary>
     internal class ColumnContentColumn : DataGridColumn
     {
-        private readonly int _index;
+        private int _index;
 
         public ColumnContentColumn(int index)
         {
@@ -199,7 +192,7 @@ namespace FasterWPF
     /// IParent of a DataGrid container: each item Border goes into a cell of a ColumnContent row;
     /// a row leaves the grid when its last cell is removed.
     /// </summary>
-    public class DataGridParent : IParent
+    public class DataGridParent : LookupParent, IParent
     {
         /// <summary>
         /// The rows by row key, kept in the grid's settings.
@@ -244,16 +237,6 @@ namespace FasterWPF
                 }
             }
             grid.GetIComposite().RemoveFromChain(itemToRemove);
-        }
-
-        public Dictionary<string, object> RetrieveDictionary(object chain)
-        {
-            return ((FrameworkElement)chain).GetCompositeLookupDictionary();
-        }
-
-        public List<Border> RetrieveCollection(object chain)
-        {
-            return ((FrameworkElement)chain).GetCompositeLookupDictionary().Values.OfType<Border>().ToList();
         }
 
         /// <summary>

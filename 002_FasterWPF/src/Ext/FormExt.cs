@@ -7,7 +7,7 @@ namespace FasterWPF
 {
     /// <summary>
     /// Form rows of the dialogs: each adds to the dialog's StackPanel (a Grid container) a
-    /// composite holding the label and one holding the control, both with their cells at `row`,
+    /// composite holding the label and one holding the control, both with their cells at row,
     /// and returns the control.
     /// </summary>
     public static class FormExt
@@ -15,8 +15,7 @@ namespace FasterWPF
         /// <summary>
         /// A label and a ListBox whose items the caller adds as composites. The list is
         /// listBoxSettings.Width wide and at most its Height high (it fits its row); each item has
-        /// one or two rows of ItemHeight and the item border, min width and highlight colours of
-        /// the settings.
+        /// one or two rows of ItemHeight and the item border and min width of the settings.
         /// </summary>
         public static ListBox CreateLabelAndListBox(this StackPanel chain, ListBoxSettings listBoxSettings, LabelSettings labelSettings, double rowHeight, Thickness margin, GridSettings labelGridSettings, GridSettings listBoxGridSettings, Brush background, int row, Action<object, SelectionChangedEventArgs> selectionChanged)
         {
@@ -29,8 +28,6 @@ namespace FasterWPF
             listBox.SetCompositeGridDimensions(itemRows, 1, listBoxSettings.ItemHeight, GridUnitType.Pixel);
             listBox.SetItemBorderColorAndThickness(listBoxSettings.ItemBorderColor, listBoxSettings.ItemBorderThickness);
             ItemContainerLook.SetItemMinWidth(listBox, listBoxSettings.ItemMinWidth);
-            listBox.SetSelectedContentControlColor(BrushExt.CreateColorFromString(listBoxSettings.HighlightBackgroundColor));
-            listBox.SetSelectedContentControlForeground(BrushExt.CreateSolidColorBrushFromString(listBoxSettings.HighlightForegroundColor));
             ScrollViewerStyle.ApplyToScrollViewer(listBox, listBoxSettings.ScrollViewerMouseOverColor, listBoxSettings.ScrollViewerPressedColor, listBoxSettings.ScrollViewerBackgroundColor);
             if (selectionChanged != null)
             {

@@ -74,11 +74,8 @@ namespace FasterWPF
             style.Setters.Add(new Setter(UIElement.VisibilityProperty, new Binding("Content.Visibility") { RelativeSource = RelativeSource.Self }));
             foreach (DependencyProperty property in highlightWhen)
             {
-                Trigger trigger = new Trigger() { Property = property, Value = true };
-                trigger.Setters.Add(new Setter(Control.BackgroundProperty, new DynamicResourceExtension(HighlightBackgroundKey)));
-                trigger.Setters.Add(new Setter(Control.ForegroundProperty, new DynamicResourceExtension(HighlightForegroundKey)));
-                trigger.Setters.Add(new Setter(Control.BorderBrushProperty, new DynamicResourceExtension(ItemBorderBrushKey)));
-                style.Triggers.Add(trigger);
+                style.Triggers.Add(Helpers.NewTrigger(property, true, new Setter(Control.BackgroundProperty, new DynamicResourceExtension(HighlightBackgroundKey)),
+                    new Setter(Control.ForegroundProperty, new DynamicResourceExtension(HighlightForegroundKey)), new Setter(Control.BorderBrushProperty, new DynamicResourceExtension(ItemBorderBrushKey))));
             }
             source.ItemContainerStyle = style;
         }
@@ -151,7 +148,7 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// Selects the composite `key` (ListBox, ComboBox) through the container's IParent.
+        /// Selects the composite key (ListBox, ComboBox) through the container's IParent.
         /// </summary>
         public static T SetSelectedKey<T>(this T chain, string key) where T : Selector
         {
@@ -172,7 +169,8 @@ namespace FasterWPF
             {
                 if (kvp.Value is TextBlock && CommonExt.ChildKeyBelongsTo(kvp.Key, key))
                 {
-                    int row, column;
+                    int row;
+                    int column;
                     CommonExt.SplitChildKey(kvp.Key, out row, out column);
                     texts.Add(new Tuple<int, int, string>(row, column, ((TextBlock)kvp.Value).GetText()));
                 }

@@ -96,9 +96,7 @@ namespace FasterWPF
         {
             Border header = Header(item);
             Style style = new Style(typeof(Border), header.Style);
-            Trigger trigger = new Trigger() { Property = UIElement.IsMouseOverProperty, Value = true };
-            trigger.Setters.Add(new Setter(Border.BorderBrushProperty, brush));
-            style.Triggers.Add(trigger);
+            style.Triggers.Add(Helpers.NewTrigger(UIElement.IsMouseOverProperty, true, new Setter(Border.BorderBrushProperty, brush)));
             header.Style = style;
             return item;
         }
@@ -163,8 +161,8 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// Shows the drop-down Border as the composite `key` of the Canvas (a container), at
-        /// `left` and just below the menu item under the mouse, the one whose click calls this (at
+        /// Shows the drop-down Border as the composite key of the Canvas (a container), at
+        /// left and just below the menu item under the mouse, the one whose click calls this (at
         /// the top when there is none). A drop-down already shown stays as it is.
         /// </summary>
         public static Canvas DisplaySubMenu(this Canvas canvas, string key, Border subMenu, double left)
@@ -179,7 +177,7 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// Takes the drop-down `key` off the Canvas, if it is shown.
+        /// Takes the drop-down key off the Canvas, if it is shown.
         /// </summary>
         public static Canvas HideSubMenu(this Canvas canvas, string key)
         {

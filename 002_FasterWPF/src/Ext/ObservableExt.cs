@@ -11,8 +11,8 @@ namespace FasterWPF.Observables
     public static class ObservableExt
     {
         /// <summary>
-        /// Makes one connectable observable of the event `eventName` raised by every K below the
-        /// element (found now), hands it with the action to `subscribe` (which composes it and
+        /// Makes one connectable observable of the event eventName raised by every K below the
+        /// element (found now), hands it with the action to subscribe (which composes it and
         /// subscribes the action), then connects it. The connection is kept on the element under
         /// eventName and key, and is disposed by DisposeEventsOnAllParents with its other
         /// subscriptions.

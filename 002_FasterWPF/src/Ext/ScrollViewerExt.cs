@@ -326,9 +326,8 @@ namespace FasterWPF
                 Style barStyle = new Style(typeof(ScrollBar));
                 barStyle.Setters.Add(new Setter(Control.TemplateProperty, BarTemplate("Vertical", "VerticalScrollUp", "VerticalPageUp", "VerticalPageDown", "VerticalScrollDown")));
                 barStyle.Setters.Add(new EventSetter(FrameworkElement.LoadedEvent, new RoutedEventHandler(ScrollBarLoaded)));
-                Trigger horizontal = new Trigger() { Property = ScrollBar.OrientationProperty, Value = Orientation.Horizontal };
-                horizontal.Setters.Add(new Setter(Control.TemplateProperty, BarTemplate("Horizontal", "HorizontalScrollLeft", "HorizontalPageLeft", "HorizontalPageRight", "HorizontalScrollRight")));
-                barStyle.Triggers.Add(horizontal);
+                barStyle.Triggers.Add(Helpers.NewTrigger(ScrollBar.OrientationProperty, Orientation.Horizontal,
+                    new Setter(Control.TemplateProperty, BarTemplate("Horizontal", "HorizontalScrollLeft", "HorizontalPageLeft", "HorizontalPageRight", "HorizontalScrollRight"))));
                 source.Resources[typeof(ScrollBar)] = barStyle;
                 source.Resources["FasterWPFVerticalScrollBar"] = Brushes.WhiteSmoke;
                 source.Resources["FasterWPFHorizontalScrollBar"] = Brushes.WhiteSmoke;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -26,7 +25,8 @@ namespace FasterWPF
 
         /// <summary>
         /// A tab header: the tab name on the background, underlined in underlineColor, and unless
-        /// hideCloseX a close "X" whose click runs closeAction with this TabControl as sender.
+        /// hideCloseX a close "X" whose click runs closeAction with this TabControl as sender. The
+        /// Border is held as a ContentControl's Content, the shape that skins look for.
         /// </summary>
         public static object NewTabHeader(this TabControl source, Brush foreground, Brush background, Brush colorOfTheX, Brush underlineColor, string tabName, bool hideCloseX, Action<object, RoutedEventArgs> closeAction)
         {
@@ -43,7 +43,7 @@ namespace FasterWPF
                 };
                 line.Children.Add(closeX);
             }
-            return new Border() { Background = background, BorderBrush = underlineColor, BorderThickness = new Thickness(0, 0, 0, 2), Padding = new Thickness(4, 1, 4, 1), Child = line };
+            return new ContentControl() { Focusable = false, Content = new Border() { Background = background, BorderBrush = underlineColor, BorderThickness = new Thickness(0, 0, 0, 2), Padding = new Thickness(4, 1, 4, 1), Child = line } };
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace FasterWPF
     /// IParent of a TabControl container: each item Border is the Content of its CustomTabItem,
     /// which is one of the TabControl's Items.
     /// </summary>
-    public class TabControlParent : IParent
+    public class TabControlParent : LookupParent, IParent
     {
         private static CustomTabItem TabOf(TabControl tabControl, Border itemBorder)
         {
@@ -148,16 +148,6 @@ namespace FasterWPF
             TabControl tabControl = (TabControl)chain;
             tabControl.Items.Remove(TabOf(tabControl, itemToRemove));
             tabControl.GetIComposite().RemoveFromChain(itemToRemove);
-        }
-
-        public Dictionary<string, object> RetrieveDictionary(object chain)
-        {
-            return ((FrameworkElement)chain).GetCompositeLookupDictionary();
-        }
-
-        public List<Border> RetrieveCollection(object chain)
-        {
-            return ((FrameworkElement)chain).GetCompositeLookupDictionary().Values.OfType<Border>().ToList();
         }
 
         /// <summary>

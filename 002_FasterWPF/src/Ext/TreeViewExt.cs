@@ -22,8 +22,7 @@ namespace FasterWPF
         {
             source.Width = width;
             source.Height = height;
-            SettingsManager.InitializeAsContainer(source, containerType, new TreeViewParent());
-            source.SetIComposite(new Composite(source, ContainerType.Grid));
+            SettingsManager.InitializeAsContainer(source, ContainerType.Grid, new TreeViewParent());
             return source.SetCompositeGridSize(numRows, numColumns);
         }
 
@@ -106,12 +105,8 @@ namespace FasterWPF
             itemTemplate.Triggers.Add(Helpers.NewTrigger(TreeViewItem.IsSelectedProperty, true,
                 new Setter(Border.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(selectedBackground), "Bd"),
                 new Setter(Control.ForegroundProperty, BrushExt.CreateSolidColorBrushFromString(selectedForeground))));
-            MultiTrigger inactive = new MultiTrigger();
-            inactive.Conditions.Add(new Condition(TreeViewItem.IsSelectedProperty, true));
-            inactive.Conditions.Add(new Condition(Selector.IsSelectionActiveProperty, false));
-            inactive.Setters.Add(new Setter(Border.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(inactiveSelectedBackground), "Bd"));
-            inactive.Setters.Add(new Setter(Control.ForegroundProperty, BrushExt.CreateSolidColorBrushFromString(inactiveSelectedForeground)));
-            itemTemplate.Triggers.Add(inactive);
+            itemTemplate.Triggers.Add(Helpers.NewInactiveSelectionTrigger(TreeViewItem.IsSelectedProperty, new Setter(Border.BackgroundProperty, BrushExt.CreateSolidColorBrushFromString(inactiveSelectedBackground), "Bd"),
+                new Setter(Control.ForegroundProperty, BrushExt.CreateSolidColorBrushFromString(inactiveSelectedForeground))));
             return SetItemProperty(source, Control.TemplateProperty, itemTemplate);
         }
 
@@ -120,9 +115,7 @@ namespace FasterWPF
         /// </summary>
         private static TreeView SetItemProperty(TreeView source, DependencyProperty property, object value)
         {
-            Style style = new Style(typeof(TreeViewItem), source.TryFindResource(typeof(TreeViewItem)) as Style);
-            style.Setters.Add(new Setter(property, value));
-            source.Resources[typeof(TreeViewItem)] = style;
+            source.Resources[typeof(TreeViewItem)] = Helpers.DerivedStyle(typeof(TreeViewItem), source.TryFindResource(typeof(TreeViewItem)) as Style, property, value);
             return source;
         }
     }
@@ -134,7 +127,7 @@ namespace FasterWPF
     /// registered until removed in turn). Sorting re-orders the top-level items by the cell
     /// text of the top-level composites, each taking its subtree along.
     /// </summary>
-    public class TreeViewParent : IParent, ICanSort
+    public class TreeViewParent : LookupParent, IParent, ICanSort
     {
         private static TreeViewItem ItemOf(Border itemBorder)
         {
@@ -162,16 +155,6 @@ namespace FasterWPF
             TreeViewItem item = ItemOf(itemToRemove);
             ((ItemsControl)item.Parent).Items.Remove(item);
             ((TreeView)chain).GetIComposite().RemoveFromChain(itemToRemove);
-        }
-
-        public Dictionary<string, object> RetrieveDictionary(object chain)
-        {
-            return ((FrameworkElement)chain).GetCompositeLookupDictionary();
-        }
-
-        public List<Border> RetrieveCollection(object chain)
-        {
-            return ((FrameworkElement)chain).GetCompositeLookupDictionary().Values.OfType<Border>().ToList();
         }
 
         public void SetSelected(object chain, Border itemToSetAsSelected)

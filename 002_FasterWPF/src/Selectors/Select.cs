@@ -81,7 +81,7 @@ namespace FasterWPF.Selectors
         }
 
         /// <summary>
-        /// The item Border of the composite `key` anywhere below source, or null.
+        /// The item Border of the composite key anywhere below source, or null.
         /// </summary>
         public static Border SelectCompositeByKey(this FrameworkElement source, string key)
         {
