@@ -33,22 +33,19 @@ namespace FasterWPFDemo
             public int Bottom;      // y position of lower-right corner  
         }
 
-        [DllImport("user32.dll")]
-        static extern IntPtr GetForegroundWindow();
-
         [DllImport("user32.dll", SetLastError = true)]
         static extern bool GetWindowRect(IntPtr hWnd, out RECT lpRect);
 
         /// <summary>
-        /// Sizes every view from the outer pixel rectangle of the current foreground window, so the
-        /// numbers include the window frame. The rectangle can come back from the native call in
+        /// Sizes every view from the outer pixel rectangle of this window, so the numbers include
+        /// the window frame. Before the window has a handle the rectangle cannot be read. The rectangle can come back from the native call in
         /// either orientation, so each span is taken as an absolute difference.
         /// </summary>
         private void ResizeCorrectly()
         {
             RECT rct = new RECT();
 
-            GetWindowRect(GetForegroundWindow(), out rct);
+            GetWindowRect(new WindowInteropHelper(this).Handle, out rct);
 
             // Example: a rectangle with Top 0 and Bottom 800 gives a height of 800.
             double actualHeight = Math.Abs(rct.Top - rct.Bottom);
@@ -638,8 +635,8 @@ namespace FasterWPFDemo
             // Every size change of the window or its children reruns the full resize.
             AddHandler(FrameworkElement.SizeChangedEvent, new RoutedEventHandler((s, args) => ResizeCorrectly()));
 
-            // Maximised before the first resize, so the initial sizes are taken from the
-            // full-screen rectangle.
+            // Maximised before the first resize. The window has no handle yet, so that resize is
+            // skipped; the sizes come from its full-screen rectangle once it is shown.
             WindowState = WindowState.Maximized;
 
             ResizeCorrectly();

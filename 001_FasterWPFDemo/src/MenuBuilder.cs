@@ -693,14 +693,12 @@ namespace FasterWPFDemo
                         // line the sub-menu stays open after the click.
                         m3.IsSubmenuOpen = false;
                     })
-                .SubscribeEventOnChild<MenuItem, MenuItem, System.Windows.Input.MouseButtonEventArgs>(
+                .SubscribeEventOnChild<MenuItem, MenuItem, System.Windows.Input.MouseEventArgs>(
                     0, 0,
                     "MouseLeave",
-                    delegate(Object o, System.Windows.Input.MouseButtonEventArgs ev)
+                    delegate(Object o, System.Windows.Input.MouseEventArgs ev)
                     {
                         // Leaving the third sub-item with the mouse also closes the View sub-menu.
-                        // The handler is declared with MouseButtonEventArgs even though it is
-                        // hooked to "MouseLeave".
                         m3.IsSubmenuOpen = false;
                     })
                 .EndComposite();

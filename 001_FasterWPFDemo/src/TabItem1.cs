@@ -388,7 +388,8 @@ namespace FasterWPFDemo
             combo2.SubscribeEventOnParent("SelectionChanged", new SelectionChangedEventHandler(cb1_SelectionChanged));
             
             // The SelectionChanged handler is detached before the items are added and the initial
-            // selection is set. This means cb1_SelectionChanged does not fire here.
+            // selection is set, and attached again after it, so cb1_SelectionChanged fires only
+            // for the user's own choices.
             combo2.UnsubscribeSelectionChangedOnParent();
             combo2.BeginComposite(cboxBlueKey).AddText<ComboBox>(0, 0, "Blue").AddText<ComboBox>(1, 0, "Blue as water.").EndComposite<ComboBox, ComboBoxArgs>(new ComboBoxArgs(1, 0));
             combo2.BeginComposite(cboxRedKey).AddText<ComboBox>(0, 0, "Red").AddText<ComboBox>(1, 0, "Red as apple.").EndComposite<ComboBox, ComboBoxArgs>(new ComboBoxArgs(1, 0));
@@ -401,6 +402,7 @@ namespace FasterWPFDemo
             combo2.BeginComposite(cboxSilverKey).AddText<ComboBox>(0, 0, "Silver").AddText<ComboBox>(1, 0, "Silver as lining.").EndComposite<ComboBox, ComboBoxArgs>(new ComboBoxArgs(1, 0));
 
             combo2.SetSelectedKey(cboxGreenKey);
+            combo2.SubscribeEventOnParent("SelectionChanged", new SelectionChangedEventHandler(cb1_SelectionChanged));
 
             #endregion
 

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
+using System.Windows.Interop;
 using System.Windows.Media;
 
 namespace FasterWPF
@@ -25,9 +26,6 @@ namespace FasterWPF
             public int Bottom;
         }
 
-        [DllImport("user32.dll")]
-        private static extern IntPtr GetForegroundWindow();
-
         [DllImport("user32.dll", SetLastError = true)]
         private static extern bool GetWindowRect(IntPtr hWnd, out RECT lpRect);
 
@@ -36,19 +34,19 @@ namespace FasterWPF
         public AdornerDecorator AdornerDecorator { get; private set; }
 
         /// <summary>
-        /// The outer pixel height of the foreground window (frame included); 0 when it cannot be read.
+        /// The outer pixel height of this window (frame included); 0 before it has a handle.
         /// </summary>
         public double WindowHeight
         {
-            get { RECT rct; GetWindowRect(GetForegroundWindow(), out rct); return Math.Abs(rct.Top - rct.Bottom); }
+            get { RECT rct; GetWindowRect(new WindowInteropHelper(this).Handle, out rct); return Math.Abs(rct.Top - rct.Bottom); }
         }
 
         /// <summary>
-        /// The outer pixel width of the foreground window (frame included); 0 when it cannot be read.
+        /// The outer pixel width of this window (frame included); 0 before it has a handle.
         /// </summary>
         public double WindowWidth
         {
-            get { RECT rct; GetWindowRect(GetForegroundWindow(), out rct); return Math.Abs(rct.Left - rct.Right); }
+            get { RECT rct; GetWindowRect(new WindowInteropHelper(this).Handle, out rct); return Math.Abs(rct.Left - rct.Right); }
         }
 
         /// <summary>
@@ -80,7 +78,8 @@ namespace FasterWPF
         }
 
         /// <summary>
-        /// Hooks size changes, maximises the window and sizes its parts once.
+        /// Hooks size changes, maximises the window and sizes its parts once; before the window
+        /// has a handle that sizing is skipped, and its first size change and render size them.
         /// </summary>
         public void EndInitializeComponent()
         {
