@@ -506,11 +506,8 @@ namespace FasterWPF
                     lbl = null;
                     if (((Dictionary<string, object>)((Dictionary<string, object>)((T)chain).Tag)["ChildLookup"]).TryGetValue(orderedKey + "_" + row + "_" + column, out childObject))
                     {
-                        // The comparison with an empty string checks reference identity, not
-                        // string equality, because both sides are object. Content that equals ""
-                        // but is a different string instance counts as present and is kept instead
-                        // of being replaced by the default.
-                        if (childObject is Label && (childObject as Label).Content != null && (childObject as Label).Content != (object)"")
+                        // Content that is null or an empty string is replaced by the default.
+                        if (childObject is Label && (childObject as Label).Content != null && !"".Equals((childObject as Label).Content))
                         {
                             lbl = (Label)childObject;
                         }
@@ -527,7 +524,7 @@ namespace FasterWPF
                     lbl2 = null;
                     if (((Dictionary<string, object>)((Dictionary<string, object>)((T)chain).Tag)["ChildLookup"]).TryGetValue(orderedKey + "_" + row2 + "_" + column2, out childObject2))
                     {
-                        if (childObject2 is Label && (childObject2 as Label).Content != null && (childObject2 as Label).Content != (object)"")
+                        if (childObject2 is Label && (childObject2 as Label).Content != null && !"".Equals((childObject2 as Label).Content))
                         {
                             lbl2 = (Label)childObject2;
                         }

@@ -57,11 +57,11 @@ namespace FasterWPF
 
 		public void SubscribeEvent(EventInfo evInfo)
 		{
-			// Subscribers are read once, here. Anyone who subscribes to ValueChanged after this
-			// call is never notified, and removing a handler later does not stop it.
-			EventHandler<ValueChangedEventArgs> handler = ValueChanged;
+			// Subscribers are read at each change, so handlers added to or removed from
+			// ValueChanged after this call are honoured.
 			dceh = (object o, DependencyPropertyChangedEventArgs e) =>
 			{
+				EventHandler<ValueChangedEventArgs> handler = ValueChanged;
 				if (handler != null)
 				{
 					handler(o, new ValueChangedEventArgs(e.OldValue, e.NewValue));

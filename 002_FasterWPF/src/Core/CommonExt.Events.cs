@@ -178,7 +178,6 @@ namespace FasterWPF
         {
             EventInfo eventInfo = chain.GetType().GetEvent(eventName);
             DependencyEventListener listener = new DependencyEventListener(chain);
-            // The listener reads its subscribers once, in SubscribeEvent, so this comes first.
             IDisposable observer = Observe<ValueChangedEventArgs>(listener, "ValueChanged", handler);
             listener.SubscribeEvent(eventInfo);
             AddSubscription(chain, eventName, null, Disposable.Create(() =>

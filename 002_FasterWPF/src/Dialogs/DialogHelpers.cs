@@ -145,12 +145,12 @@ namespace FasterWPF.Dialogs
                                                          (borderAsParent as Border).Height = newheight; //test
 
                                                          // OK reports the selected item's first text run,
-                                                         // trimmed, so a list item must be selected before
-                                                         // OK, Enter or Cancel is used.
+                                                         // trimmed, or an empty string when no list item is
+                                                         // selected; Cancel and Escape report it the same way.
                                                          Action<int> commonOKClickAction = (o) =>
                                                              {
                                                                  var theCanvas = canVas;
-                                                                 var selectedUserNameDisplay = lst.SelectedContentControl().GetTextRuns<Grid, ListBox>().FirstOrDefault();
+                                                                 var selectedUserNameDisplay = lst.SelectedContentControl()?.GetTextRuns<Grid, ListBox>().FirstOrDefault() ?? string.Empty;
 
                                                                  // The OK callback runs before the dialog is removed
                                                                  // and runs even if the dialog is no longer on the
@@ -199,7 +199,7 @@ namespace FasterWPF.Dialogs
 
                                                                          // Cancel still reports the selected text, read after
                                                                          // the dialog is removed from the canvas.
-                                                                         var selectedUserNameDisplay = lst.SelectedContentControl().GetTextRuns<Grid, ListBox>().FirstOrDefault();
+                                                                         var selectedUserNameDisplay = lst.SelectedContentControl()?.GetTextRuns<Grid, ListBox>().FirstOrDefault() ?? string.Empty;
 
                                                                          CANCELClickAction(selectedUserNameDisplay.Trim());
 
@@ -226,7 +226,7 @@ namespace FasterWPF.Dialogs
 
                                                                          theCanvas.RemoveByKey(dialogGuid);
 
-                                                                         var selectedUserNameDisplay = lst.SelectedContentControl().GetTextRuns<Grid, ListBox>().FirstOrDefault();
+                                                                         var selectedUserNameDisplay = lst.SelectedContentControl()?.GetTextRuns<Grid, ListBox>().FirstOrDefault() ?? string.Empty;
 
                                                                          CANCELClickAction(selectedUserNameDisplay.Trim());
 
