@@ -68,10 +68,16 @@ namespace WPFContrib
         public static void ExecuteQuery(SQLParms sqlParms, string txtQuery)
         {
             sqlParms.SQLConn.Open();
-            sqlParms.SQLCmd = sqlParms.SQLConn.CreateCommand();
-            sqlParms.SQLCmd.CommandText = txtQuery;
-            sqlParms.SQLCmd.ExecuteNonQuery();
-            sqlParms.SQLConn.Close();
+            try
+            {
+                sqlParms.SQLCmd = sqlParms.SQLConn.CreateCommand();
+                sqlParms.SQLCmd.CommandText = txtQuery;
+                sqlParms.SQLCmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                sqlParms.SQLConn.Close();
+            }
         }
 
         /// <summary>
@@ -80,21 +86,27 @@ namespace WPFContrib
         public static void LoadData(SQLParms sqlParms, string offset, string increment, Action<DataRow> loadFrameworkElement)
         {
             sqlParms.SQLConn.Open();
-            sqlParms.SQLCmd = sqlParms.SQLConn.CreateCommand();
-            // Paging is driven by the caller: offset 40 with increment 20 returns records 41 to
-            // 60.
-            string query = "SELECT * FROM SECDATA LIMIT @increment OFFSET @offset";
-            sqlParms.DB = new SQLiteDataAdapter(query, sqlParms.SQLConn);
-            sqlParms.DB.SelectCommand.Parameters.AddWithValue("@increment", increment);
-            sqlParms.DB.SelectCommand.Parameters.AddWithValue("@offset", offset);
-            // Reset clears the tables from the previous load so Tables[0] holds only this query's
-            // rows.
-            sqlParms.DS.Reset();
-            sqlParms.DB.Fill(sqlParms.DS);
-            sqlParms.DT = sqlParms.DS.Tables[0];
-            // The connection is closed before the callbacks run, so a callback may start another
-            // call on the same SQLParms.
-            sqlParms.SQLConn.Close();
+            try
+            {
+                sqlParms.SQLCmd = sqlParms.SQLConn.CreateCommand();
+                // Paging is driven by the caller: offset 40 with increment 20 returns records 41 to
+                // 60.
+                string query = "SELECT * FROM SECDATA LIMIT @increment OFFSET @offset";
+                sqlParms.DB = new SQLiteDataAdapter(query, sqlParms.SQLConn);
+                sqlParms.DB.SelectCommand.Parameters.AddWithValue("@increment", increment);
+                sqlParms.DB.SelectCommand.Parameters.AddWithValue("@offset", offset);
+                // Reset clears the tables from the previous load so Tables[0] holds only this query's
+                // rows.
+                sqlParms.DS.Reset();
+                sqlParms.DB.Fill(sqlParms.DS);
+                sqlParms.DT = sqlParms.DS.Tables[0];
+            }
+            finally
+            {
+                // The connection is closed before the callbacks run, so a callback may start another
+                // call on the same SQLParms, and also when the query fails.
+                sqlParms.SQLConn.Close();
+            }
             foreach (DataRow writer in sqlParms.DT.Rows)
             {
                 loadFrameworkElement(writer);
@@ -103,19 +115,25 @@ namespace WPFContrib
         public static void LoadSubsetOfNames(SQLParms sqlParms, string commaDelimitedList, Action<DataRow> loadList)
         {
             sqlParms.SQLConn.Open();
-            sqlParms.SQLCmd = sqlParms.SQLConn.CreateCommand();
-            // Null or empty input yields no ids, which leaves the IN list empty; each surviving id
-            // becomes its own parameter, e.g. "3, 7" gives @id0 and @id1.
-            string[] ids = (commaDelimitedList ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            string[] parameterNames = new string[ids.Length];
-            for (int i = 0; i < ids.Length; i++) { parameterNames[i] = "@id" + i; }
-            string query = "SELECT Series_Name from SECDATA WHERE ID IN ( " + string.Join(", ", parameterNames) + ")";
-            sqlParms.DB = new SQLiteDataAdapter(query, sqlParms.SQLConn);
-            for (int i = 0; i < ids.Length; i++) { sqlParms.DB.SelectCommand.Parameters.AddWithValue(parameterNames[i], ids[i].Trim()); }
-            sqlParms.DS.Reset();
-            sqlParms.DB.Fill(sqlParms.DS);
-            sqlParms.DT = sqlParms.DS.Tables[0];
-            sqlParms.SQLConn.Close();
+            try
+            {
+                sqlParms.SQLCmd = sqlParms.SQLConn.CreateCommand();
+                // Null or empty input yields no ids, which leaves the IN list empty; each surviving id
+                // becomes its own parameter, e.g. "3, 7" gives @id0 and @id1.
+                string[] ids = (commaDelimitedList ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                string[] parameterNames = new string[ids.Length];
+                for (int i = 0; i < ids.Length; i++) { parameterNames[i] = "@id" + i; }
+                string query = "SELECT Series_Name from SECDATA WHERE ID IN ( " + string.Join(", ", parameterNames) + ")";
+                sqlParms.DB = new SQLiteDataAdapter(query, sqlParms.SQLConn);
+                for (int i = 0; i < ids.Length; i++) { sqlParms.DB.SelectCommand.Parameters.AddWithValue(parameterNames[i], ids[i].Trim()); }
+                sqlParms.DS.Reset();
+                sqlParms.DB.Fill(sqlParms.DS);
+                sqlParms.DT = sqlParms.DS.Tables[0];
+            }
+            finally
+            {
+                sqlParms.SQLConn.Close();
+            }
             foreach (DataRow writer in sqlParms.DT.Rows)
             {
                 loadList(writer);
@@ -125,15 +143,21 @@ namespace WPFContrib
         public static long Count(SQLParms sqlParms)
         {
             sqlParms.SQLConn.Open();
-            sqlParms.SQLCmd = sqlParms.SQLConn.CreateCommand();
-            // Column 0 is a constant used only as the grouping key; the count is read from column
-            // 1.
-            string query = "SELECT 1, COUNT(*) FROM SECDATA GROUP BY 1";
-            sqlParms.DB = new SQLiteDataAdapter(query, sqlParms.SQLConn);
-            sqlParms.DS.Reset();
-            sqlParms.DB.Fill(sqlParms.DS);
-            sqlParms.DT = sqlParms.DS.Tables[0];
-            sqlParms.SQLConn.Close();
+            try
+            {
+                sqlParms.SQLCmd = sqlParms.SQLConn.CreateCommand();
+                // Column 0 is a constant used only as the grouping key; the count is read from column
+                // 1.
+                string query = "SELECT 1, COUNT(*) FROM SECDATA GROUP BY 1";
+                sqlParms.DB = new SQLiteDataAdapter(query, sqlParms.SQLConn);
+                sqlParms.DS.Reset();
+                sqlParms.DB.Fill(sqlParms.DS);
+                sqlParms.DT = sqlParms.DS.Tables[0];
+            }
+            finally
+            {
+                sqlParms.SQLConn.Close();
+            }
             // The grouped query returns no row at all for an empty table, which counts as 0;
             // otherwise column 1 holds the count as a 64-bit integer, which is why the cast is to
             // long.

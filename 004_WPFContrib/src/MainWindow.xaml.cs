@@ -64,13 +64,6 @@ namespace WPFContrib
         }
 
         /// <summary>
-        /// Gets the foreground window.
-        /// </summary>
-        /// <returns></returns>
-        [DllImport("user32.dll", SetLastError = false, CallingConvention = CallingConvention.StdCall)]
-        private static extern IntPtr GetForegroundWindow();
-
-        /// <summary>
         /// Gets the size of the window.
         /// </summary>
         /// <param name="hWnd">Window handle.</param>
@@ -345,8 +338,9 @@ namespace WPFContrib
                     {
                         var item = mainDataGrid; 
                         int counter = 0;
-                        // Unlike the recycled handler, this one blanks no leftover rows, so a
-                        // short read keeps the old text in the rows past the last record.
+                        // Unlike the recycled handler, this one blanks no leftover rows: PagingSample
+                        // hands it only full pages, as the last page, which may be short, goes to
+                        // the recycled handler.
                         DataAccess.LoadData(sql_parms, fromNum.ToString(), (toNum - fromNum).ToString(), (DataRow dr) => {                       
                             string name = dr[4].ToString();
                             if (name.Length > 50)
@@ -436,7 +430,7 @@ namespace WPFContrib
                 );
 
             // Maximizing raises SizeChanged, which resizes through the handler above; the direct
-            // call below covers the state before any layout pass.
+            // call below changes nothing while the window has no handle yet.
             this.WindowState = System.Windows.WindowState.Maximized;
 
             this.ResizeCorrectly();
@@ -461,9 +455,9 @@ namespace WPFContrib
         private void ResizeCorrectly()
         {
             RECT desktopRect;
-            // The size is read from whichever window is in the foreground, not necessarily this
-            // one; the return value is ignored, so on failure the rectangle stays unset.
-            GetWindowRect(GetForegroundWindow(), out desktopRect);
+            // The size is read from this window; before it has a handle the call fails, the
+            // rectangle stays all zero and the width check below skips the resize.
+            GetWindowRect(new System.Windows.Interop.WindowInteropHelper(this).Handle, out desktopRect);
 
             // Math.Abs keeps the size positive whatever the order of the edges; for example, Top 0
             // and Bottom 1040 give a height of 1040.
