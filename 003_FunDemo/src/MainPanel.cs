@@ -151,14 +151,12 @@ namespace FunDemo
 
                 // The sample record is written with no leading '^', so it only parses as its own
                 // record because, with no readable contact, fileContents holds nothing that forms
-                // a record. Its address text ("Address1 goes here.") differs from the grid text
-                // ("Address 1 goes here."), so the row shown now and the row reloaded later read
-                // differently.
-                var fileContents2 = exampleKey + "~" + "Example Name" + "~" + "Address1 goes here." + "~" + "Address2 goes here." + "~" + "Address3 goes here." + "~" + "Phone 1 goes here." + "~" + "Phone 2 goes here." + "~" + "Email goes here." + "~" + "Notes go here.";
+                // a record. It stores the same text as the grid row above.
+                var fileContents2 = exampleKey + "~" + "Example Name" + "~" + "Address 1 goes here." + "~" + "Address 2 goes here." + "~" + "Address 3 goes here." + "~" + "Phone 1 goes here." + "~" + "Phone 2 goes here." + "~" + "Email goes here." + "~" + "Notes go here.";
                 // Saving the sample keeps its GUID, so the next start loads the same contact
                 // instead of creating another one.
                 Helpers.writeValue("Contacts.txt", fileContents + fileContents2);
-                var newContact = new Contact(new Guid(exampleKey), "Example Name", "Address1 goes here.", "Address2 goes here.", "Address3 goes here.", "Phone 1 goes here.", "Phone 2 goes here.", "Email goes here.", "Notes go here.");
+                var newContact = new Contact(new Guid(exampleKey), "Example Name", "Address 1 goes here.", "Address 2 goes here.", "Address 3 goes here.", "Phone 1 goes here.", "Phone 2 goes here.", "Email goes here.", "Notes go here.");
                 GlobalVars.ContactList.Add(newContact);
             }
 
