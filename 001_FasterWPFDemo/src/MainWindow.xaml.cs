@@ -38,8 +38,9 @@ namespace FasterWPFDemo
 
         /// <summary>
         /// Sizes every view from the outer pixel rectangle of this window, so the numbers include
-        /// the window frame. Before the window has a handle the rectangle cannot be read. The rectangle can come back from the native call in
-        /// either orientation, so each span is taken as an absolute difference.
+        /// the window frame. Before the window has a handle the rectangle cannot be read. The
+        /// rectangle can come back from the native call in either orientation, so each span is
+        /// taken as an absolute difference.
         /// </summary>
         private void ResizeCorrectly()
         {
