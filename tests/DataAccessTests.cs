@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The four jobs of 005 through DataAccessFactory, as a caller uses it, for SQLite and for OleDB
+    /// The four jobs of WPFContribDataAccess through DataAccessFactory, as a caller uses it, for SQLite and for OleDB
     /// (on non-Windows systems OleDB runs on the stand-in in stubs/, which hands on to SQLite). Each
     /// test gets a fresh temp database file holding People(ID, Name) with IDs 1..5.
     /// </summary>

@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 003 FunDemo's contact file: Helpers.writeValue and readValue as MainPanel and Actions use
+    /// FunDemo's contact file: Helpers.writeValue and readValue as MainPanel and Actions use
     /// them for Contacts.txt.
     /// </summary>
     public class FunDemoTests

@@ -5,7 +5,7 @@ using TabControlGuids = FasterWPFDemo.GlobalStoreService.TabControlGuids;
 namespace Tests
 {
     /// <summary>
-    /// 001 FasterWPFDemo's per-tab stores: a tab keeps its controls there, and closing the tab
+    /// FasterWPFDemo's per-tab stores: a tab keeps its controls there, and closing the tab
     /// (TabControlService.RemoveTabItem) clears its store by the tab's key.
     /// </summary>
     public class GlobalStoreServiceTests

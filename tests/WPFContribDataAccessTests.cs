@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 004's DataAccess as MainWindow and SquaresNavigator call it, on the shipped SECDATA database
+    /// WPFContrib's DataAccess as MainWindow and SquaresNavigator call it, on the shipped SECDATA database
     /// (1234 rows, IDs 1..1234), which the build copies beside the test assembly. DataAccess opens
     /// "test" in the working directory, so each test sets the connection to the file's full path.
     /// </summary>

@@ -1,10 +1,10 @@
 // Stand-in for System.Data.OleDb on non-Windows systems, handing on to SQLite.
 // Why: the System.Data.OleDb package restores everywhere but works on Windows only, and the OLE DB
-// providers it drives are Windows components. So that 005's OleDBDataAccess builds and runs on other
-// systems, 005 references this project there instead of the package. It declares only the types and
-// members OleDBDataAccess calls, and each one hands its work on to System.Data.SQLite: the OLE DB
-// connection string keeps only its Data Source (the database file), and "?" placeholders bind by
-// position, as in OLE DB, with the parameter names ignored.
+// providers it drives are Windows components. So that WPFContribDataAccess's OleDBDataAccess builds
+// and runs on other systems, WPFContribDataAccess references this project there instead of the
+// package. It declares only the types and members OleDBDataAccess calls, and each one hands its work
+// on to System.Data.SQLite: the OLE DB connection string keeps only its Data Source (the database
+// file), and "?" placeholders bind by position, as in OLE DB, with the parameter names ignored.
 using System;
 using System.Data.Common;
 using System.Data.SQLite;

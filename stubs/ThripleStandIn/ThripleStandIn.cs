@@ -1,7 +1,7 @@
 // Stand-in for Thriple's ContentControl3D (namespace Thriple.Controls), which is not served here.
 // The real control shows Content and BackContent on the two faces of a 3-D panel and turns the
 // panel over with an animation. This one has no 3-D rendering: it shows one side at a time, and
-// Rotate swaps the side shown at once. It holds only what 001_FasterWPFDemo's TabItem10 calls.
+// Rotate swaps the side shown at once. It holds only what FasterWPFDemo's TabItem10 calls.
 using System.Collections;
 using System.Linq;
 using System.Windows;

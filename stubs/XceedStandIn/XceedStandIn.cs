@@ -1,5 +1,5 @@
 // Stand-in for the Extended WPF Toolkit (namespace Xceed.Wpf.Toolkit), which is not served here.
-// It holds only the types that 001_FasterWPFDemo names, each built on the plain WPF control that
+// It holds only the types that FasterWPFDemo names, each built on the plain WPF control that
 // does the same work, with only the members that the demo calls.
 using System.Globalization;
 using System.Windows;

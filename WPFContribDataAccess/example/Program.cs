@@ -5,7 +5,7 @@ using WPFContribDataAccess;
 namespace WPFContribDataAccess.Example
 {
     /// <summary>
-    /// Usage: dotnet run --project 005_WPFContribDataAccess/example -- &lt;database file&gt;
+    /// Usage: dotnet run --project WPFContribDataAccess/example -- &lt;database file&gt;
     /// Creates a People table in the given SQLite file, adds a few rows, then prints Count, one
     /// page via LoadData and a subset via LoadSubsetOfNames.
     /// </summary>
@@ -15,7 +15,7 @@ namespace WPFContribDataAccess.Example
         {
             if (args.Length != 1)
             {
-                Console.WriteLine("Usage: dotnet run --project 005_WPFContribDataAccess/example -- <database file>");
+                Console.WriteLine("Usage: dotnet run --project WPFContribDataAccess/example -- <database file>");
                 return 1;
             }
             ISimpleDataAccess data = new DataAccessFactory("Data Source=" + args[0] + ";Version=3", SQLParms.DataAccessType.SQLite).DataAccess;

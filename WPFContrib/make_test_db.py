@@ -1,9 +1,9 @@
 #!/usr/bin/env python3
-"""Writes 004_WPFContrib/test: the SQLite file the window reads, table SECDATA with 1234 made-up
+"""Writes WPFContrib/test: the SQLite file the window reads, table SECDATA with 1234 made-up
 rows shaped like the SEC's list of investment-company series and classes (one row per class).
 The names, numbers and addresses are invented; a fixed seed makes every run write the same rows.
 MainWindow reads columns 0 (ID), 1, 4 (Series_Name), 8, 9, 10, 11 and 12 by position, so the
-column order matters. Run: python3 004_WPFContrib/make_test_db.py"""
+column order matters. Run: python3 WPFContrib/make_test_db.py"""
 import os, random, sqlite3
 
 ROWS = 1234  # not a multiple of 250 or 198, so the last page and the last tile are short
