@@ -229,7 +229,7 @@ namespace FasterWPF
             mouseOverSetterFontSize.Property = TextBlock.FontSizeProperty;
             // The setter value must be a Double to match FontSize's type, or the Style throws when
             // it is applied.
-            mouseOverSetterFontSize.Value = (Double)mouseOverFontSettings.FontSize;
+            mouseOverSetterFontSize.Value = mouseOverFontSettings.FontSize;
 
             trigger.Setters.Add(mouseOverSetterFontSize);
 
@@ -260,7 +260,7 @@ namespace FasterWPF
 
             Setter regularSetterFontSize = new Setter();
             regularSetterFontSize.Property = TextBlock.FontSizeProperty;
-            regularSetterFontSize.Value = (Double)regularFontSettings.FontSize;
+            regularSetterFontSize.Value = regularFontSettings.FontSize;
 
             existingStyle.Setters.Add(regularSetterFontSize);
 

@@ -14,8 +14,7 @@ namespace FasterWPF
     {
         public static CheckBox SetBackgroundColor(this CheckBox chain, Brush brush)
         {
-            Brush newColor = brush;
-            chain.Background = newColor;
+            chain.Background = brush;
             return chain;
         }
 

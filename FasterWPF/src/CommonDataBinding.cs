@@ -370,13 +370,11 @@ namespace FasterWPF
         {
             // The "as" conversion gives null when fe is not an FE. The binding then has a null
             // Source and produces no value, and no exception is thrown here.
-            FE fokus = fe as FE;
-            border.SetBinding(depPropertyOnBorder, new Binding { Source = fokus, Path = new PropertyPath(depPropertyOnFEThatBorderBindsTo), Mode = bMode, UpdateSourceTrigger = uSourceTrigger });
+            border.SetBinding(depPropertyOnBorder, new Binding { Source = fe as FE, Path = new PropertyPath(depPropertyOnFEThatBorderBindsTo), Mode = bMode, UpdateSourceTrigger = uSourceTrigger });
         }
         public static void DataBindBordersPropertyToFE<FE>(this Border border, FrameworkElement fe, DP depPropertyOnBorder, DP depPropertyOnFEThatBorderBindsTo, UST uSourceTrigger, DM bMode, IValueConverter converter) where FE : FrameworkElement
         {
-            FE fokus = fe as FE;
-            border.SetBinding(depPropertyOnBorder, new Binding { Source = fokus, Path = new PropertyPath(depPropertyOnFEThatBorderBindsTo), Mode = bMode, UpdateSourceTrigger = uSourceTrigger, Converter = converter });
+            border.SetBinding(depPropertyOnBorder, new Binding { Source = fe as FE, Path = new PropertyPath(depPropertyOnFEThatBorderBindsTo), Mode = bMode, UpdateSourceTrigger = uSourceTrigger, Converter = converter });
         }
 
         //Child, FE

@@ -128,14 +128,14 @@ namespace FasterWPF
                 {
                     items = from pair in ChildLookupDict
                             where pair.Key.Split(underScore)[1] + "_" + pair.Key.Split(underScore)[2] == rowColumnStr
-                            orderby (pair.Value is TextBlock ? DateTime.Parse(((TextBlock)pair.Value).GetText().ToString(), new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false)) : DateTime.Parse("1/1/1900", new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false)))
+                            orderby (pair.Value is TextBlock ? DateTime.Parse(((TextBlock)pair.Value).GetText(), new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false)) : DateTime.Parse("1/1/1900", new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false)))
                             select pair.Key.Split(underScore)[0];
                 }
                 else
                 {
                     items = from pair in ChildLookupDict
                             where pair.Key.Split(underScore)[1] + "_" + pair.Key.Split(underScore)[2] == rowColumnStr
-                            orderby (pair.Value is TextBlock ? DateTime.Parse(((TextBlock)pair.Value).GetText().ToString(), new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false)) : DateTime.Parse("1/1/1900", new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false))) descending
+                            orderby (pair.Value is TextBlock ? DateTime.Parse(((TextBlock)pair.Value).GetText(), new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false)) : DateTime.Parse("1/1/1900", new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false))) descending
                             select pair.Key.Split(underScore)[0];
                 }
             }
@@ -208,14 +208,14 @@ namespace FasterWPF
                     // gives zero.
                     items = from pair in ChildLookupDict
                             where pair.Key.Split(underScore)[1] + "_" + pair.Key.Split(underScore)[2] == rowColumnStr
-                            orderby (pair.Value is TextBlock ? decimal.Parse(((TextBlock)pair.Value).GetText().ToString(), new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false)) : decimal.Parse("0.00", new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false)))
+                            orderby (pair.Value is TextBlock ? decimal.Parse(((TextBlock)pair.Value).GetText(), new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false)) : decimal.Parse("0.00", new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false)))
                             select pair.Key.Split(underScore)[0];
                 }
                 else
                 {
                     items = from pair in ChildLookupDict
                             where pair.Key.Split(underScore)[1] + "_" + pair.Key.Split(underScore)[2] == rowColumnStr
-                            orderby (pair.Value is TextBlock ? decimal.Parse(((TextBlock)pair.Value).GetText().ToString(), new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false)) : decimal.Parse("0.00", new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false))) descending
+                            orderby (pair.Value is TextBlock ? decimal.Parse(((TextBlock)pair.Value).GetText(), new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false)) : decimal.Parse("0.00", new System.Globalization.CultureInfo(System.Threading.Thread.CurrentThread.CurrentCulture.ToString(), false))) descending
                             select pair.Key.Split(underScore)[0];
                 }
             }
@@ -285,14 +285,14 @@ namespace FasterWPF
                 {
                     items = from pair in ChildLookupDict
                             where pair.Key.Split(underScore)[1] + "_" + pair.Key.Split(underScore)[2] == rowColumnStr
-                            orderby (pair.Value is TextBlock ? int.Parse(((TextBlock)pair.Value).GetText().ToString()) : int.Parse("0"))
+                            orderby (pair.Value is TextBlock ? int.Parse(((TextBlock)pair.Value).GetText()) : int.Parse("0"))
                             select pair.Key.Split(underScore)[0];
                 }
                 else
                 {
                     items = from pair in ChildLookupDict
                             where pair.Key.Split(underScore)[1] + "_" + pair.Key.Split(underScore)[2] == rowColumnStr
-                            orderby (pair.Value is TextBlock ? int.Parse(((TextBlock)pair.Value).GetText().ToString()) : int.Parse("0")) descending
+                            orderby (pair.Value is TextBlock ? int.Parse(((TextBlock)pair.Value).GetText()) : int.Parse("0")) descending
                             select pair.Key.Split(underScore)[0];
                 }
             }
@@ -493,8 +493,7 @@ namespace FasterWPF
                     {
                         tb4 = new TextBox() { Text = defaultValueForNull2 };
                     }
-                    // Text is already a string, so ToString only copies the reference here.
-                    sourceToSortOn.Add(orderedKey, new Tuple<object, object>(tb3.Text.ToString(), tb4.Text.ToString()));
+                    sourceToSortOn.Add(orderedKey, new Tuple<object, object>(tb3.Text, tb4.Text));
                 }
             }
             else

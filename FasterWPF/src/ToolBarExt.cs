@@ -12,8 +12,7 @@ namespace FasterWPF
         /// </summary>
         public static ToolBar SetBackgroundColor(this ToolBar chain, Brush brush)
         {
-            Brush brushToUse = brush;
-            chain.Background = brushToUse;
+            chain.Background = brush;
             return chain;
         }
 
@@ -23,8 +22,8 @@ namespace FasterWPF
         /// </summary>
         public static ToolBar Initialize(this ToolBar source, double width, double height, ContainerType containerType)
         {
-            var myResourceDictionary = new Uri("/PresentationFramework.Aero;component/themes/Aero.NormalColor.xaml", UriKind.Relative);
-            source.Resources.MergedDictionaries.Add(Application.LoadComponent(myResourceDictionary) as ResourceDictionary);
+            var aeroColor = new Uri("/PresentationFramework.Aero;component/themes/Aero.NormalColor.xaml", UriKind.Relative);
+            source.Resources.MergedDictionaries.Add(Application.LoadComponent(aeroColor) as ResourceDictionary);
 
             source.Width = width;
             source.Height = height;
@@ -43,7 +42,7 @@ namespace FasterWPF
             IComposite composite = CompositeTypeHelper.CreateIComposite(source);
             SettingsManager.SetIComposite(source, composite);
             ToolBarParent toolBarParent = new ToolBarParent();
-            // Stored under the "IParent" key; WrapPanelParent reads settings back by this exact
+            // Stored under the "IParent" key; SettingsManager.GetIParent reads it back by this exact
             // string, so the key must match.
             SettingsManager.StoreSetting(source, "IParent", toolBarParent);
             // Each item is wrapped in a one-pixel gray border.

@@ -15,8 +15,7 @@ namespace FasterWPF
         /// </summary>
         public static ToolBarTray SetBackgroundColor(this ToolBarTray chain, Brush brush)
         {
-            Brush brushToUse = brush;
-            chain.Background = brushToUse;
+            chain.Background = brush;
             return chain;
         }
 
@@ -26,8 +25,8 @@ namespace FasterWPF
         /// </summary>
         public static ToolBarTray Initialize(this ToolBarTray source, double width, double height, ContainerType containerType, Orientation orientation, bool isLocked)
         {
-            var myResourceDictionary = new Uri("/PresentationFramework.Aero;component/themes/Aero.NormalColor.xaml", UriKind.Relative);
-            source.Resources.MergedDictionaries.Add(Application.LoadComponent(myResourceDictionary) as ResourceDictionary);
+            var aeroColor = new Uri("/PresentationFramework.Aero;component/themes/Aero.NormalColor.xaml", UriKind.Relative);
+            source.Resources.MergedDictionaries.Add(Application.LoadComponent(aeroColor) as ResourceDictionary);
 
             source.IsLocked = isLocked;
             source.Orientation = orientation;
@@ -39,10 +38,10 @@ namespace FasterWPF
             SettingsManager.SetContainerType(source, containerType);
             IComposite composite = CompositeTypeHelper.CreateIComposite(source);
             SettingsManager.SetIComposite(source, composite);
-            ToolBarTrayParent toolTrayBarParent = new ToolBarTrayParent();
+            ToolBarTrayParent toolBarTrayParent = new ToolBarTrayParent();
             // Items added to this tray go through ToolBarTrayParent, which moves each inner
             // ToolBar into the tray's ToolBars collection.
-            SettingsManager.StoreSetting(source, "IParent", toolTrayBarParent);
+            SettingsManager.StoreSetting(source, "IParent", toolBarTrayParent);
             // A zero thickness here, unlike the one-pixel border on toolbars and wrap panels,
             // because the tray shows the ToolBar itself, not the border.
             SettingsManager.AddItemBorder(source, Brushes.Gray, new Thickness(0));

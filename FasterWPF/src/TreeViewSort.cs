@@ -1,7 +1,5 @@
 using System.Windows.Controls;
 
-using static FasterWPF.CommonExt;
-
 
 namespace FasterWPF
 {

@@ -13,8 +13,7 @@ namespace FasterWPF
         /// </summary>
         public static WrapPanel SetBackgroundColor(this WrapPanel chain, Brush brush)
         {
-            Brush brushToUse = brush;
-            chain.Background = brushToUse;
+            chain.Background = brush;
             return chain;
         }
 
@@ -26,8 +25,8 @@ namespace FasterWPF
             double itemHeight, double itemWidth, Orientation orientation, FlowDirection flowDirection)
         {
             // Loaded into this panel's own resources, so the Aero look stays local to the panel.
-            var myResourceDictionary = new Uri("/PresentationFramework.Aero;component/themes/Aero.NormalColor.xaml", UriKind.Relative);
-            source.Resources.MergedDictionaries.Add(Application.LoadComponent(myResourceDictionary) as ResourceDictionary);
+            var aeroColor = new Uri("/PresentationFramework.Aero;component/themes/Aero.NormalColor.xaml", UriKind.Relative);
+            source.Resources.MergedDictionaries.Add(Application.LoadComponent(aeroColor) as ResourceDictionary);
 
             source.ItemHeight = itemHeight;
             source.ItemWidth = itemWidth;
@@ -49,8 +48,8 @@ namespace FasterWPF
         /// </summary>
         public static WrapPanel Initialize(this WrapPanel source, double width, double height, ContainerType containerType, Orientation orientation, FlowDirection flowDirection)
         {
-            var myResourceDictionary = new Uri("/PresentationFramework.Aero;component/themes/Aero.NormalColor.xaml", UriKind.Relative);
-            source.Resources.MergedDictionaries.Add(Application.LoadComponent(myResourceDictionary) as ResourceDictionary);
+            var aeroColor = new Uri("/PresentationFramework.Aero;component/themes/Aero.NormalColor.xaml", UriKind.Relative);
+            source.Resources.MergedDictionaries.Add(Application.LoadComponent(aeroColor) as ResourceDictionary);
 
             source.FlowDirection = flowDirection;
             source.Orientation = orientation;
@@ -80,8 +79,8 @@ namespace FasterWPF
             SettingsManager.SetContainerType(source, containerType);
             IComposite composite = CompositeTypeHelper.CreateIComposite(source);
             SettingsManager.SetIComposite(source, composite);
-            WrapPanelParent gridParent = new WrapPanelParent();
-            SettingsManager.StoreSetting(source, "IParent", gridParent);
+            WrapPanelParent wrapPanelParent = new WrapPanelParent();
+            SettingsManager.StoreSetting(source, "IParent", wrapPanelParent);
             // Each item gets a one-pixel gray border; the BorderSettings below use NaN width and
             // height so item size follows content.
             SettingsManager.AddItemBorder(source, Brushes.Gray, new Thickness(1, 1, 1, 1));

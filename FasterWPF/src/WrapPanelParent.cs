@@ -264,11 +264,11 @@ namespace FasterWPF
                 List<KeyValuePair<string, Tuple<object, object>>> itemsToList = sortedItems.ToList();
                 IterHelpers.ApplyLoop(itemsToList.Count, (int j) =>
                 {
-                    var tempKey = itemsToList[j].Key.ToString();
+                    var tempKey = itemsToList[j].Key;
                     // Finds the border by its original snapshot position, as in the single-key
                     // sort.
                     var border = gridItems[initialOrderKey.FindIndex(str => str == tempKey)];
-                    orderedKeys.Add((string)tempKey);
+                    orderedKeys.Add(tempKey);
                     ((WrapPanel)chain).Children.Add(border);
                 }
                 );

@@ -72,14 +72,14 @@ namespace FasterWPF.Dialogs
             // OK and cancel buttons and the caption label, and fills in the list and the key
             // handling.
             Border dialog = ShowCustomFormDialog(canVas, dialogGuid,titleSettings.TitleCaption,width,internarlGridRowHeight,borderWidth,borderHeight,left,top,dialogBoxBorder,dialogBoxBorderThickness,borderBackground,titleSettings.TitleBackground,buttonBackgrounds, buttonBorders, buttonOnMouseOverColors, applyDropShadow,
-                                                 (sp, okButton, cancelButton, addContactLabel) =>
+                                                 (sp, okButton, cancelButton, titleLabel) =>
                                                      {
-                                                         addContactLabel.Height = titleSettings.TitleHeight;
-                                                         addContactLabel.Margin = titleSettings.TitleMargin;
-                                                         addContactLabel.Background = titleSettings.TitleBackground;
-                                                         addContactLabel.Foreground = titleSettings.TitleForeground;
-                                                         addContactLabel.SetValue(TextOptions.TextFormattingModeProperty, TextFormattingMode.Display);
-                                                         titleSettings.TitleFontSettings.ApplyFontSettings(addContactLabel);
+                                                         titleLabel.Height = titleSettings.TitleHeight;
+                                                         titleLabel.Margin = titleSettings.TitleMargin;
+                                                         titleLabel.Background = titleSettings.TitleBackground;
+                                                         titleLabel.Foreground = titleSettings.TitleForeground;
+                                                         titleLabel.SetValue(TextOptions.TextFormattingModeProperty, TextFormattingMode.Display);
+                                                         titleSettings.TitleFontSettings.ApplyFontSettings(titleLabel);
 
                                                          //combo
                                                          var colUnitTypes = new List<GridUnitType>() {GridUnitType.Pixel};
@@ -348,14 +348,14 @@ namespace FasterWPF.Dialogs
             // The combo dialog follows the same layout and close rules as the list dialog,
             // reporting the combo's text instead of a list item.
             Border dialog = ShowCustomFormDialog(canVas, dialogGuid, titleSettings.TitleCaption, width, internarlGridRowHeight, borderWidth, borderHeight, left, top, dialogBoxBorder, dialogBoxBorderThickness, borderBackground, titleSettings.TitleBackground, buttonBackgrounds, buttonBorders, buttonOnMouseOverColors, applyDropShadow,
-                                                 (sp, okButton, cancelButton, addContactLabel) =>
+                                                 (sp, okButton, cancelButton, titleLabel) =>
                                                  {
-                                                     addContactLabel.Height = titleSettings.TitleHeight;
-                                                     addContactLabel.Margin = titleSettings.TitleMargin;
-                                                     addContactLabel.Background = titleSettings.TitleBackground;
-                                                     addContactLabel.Foreground = titleSettings.TitleForeground;
-                                                     addContactLabel.SetValue(TextOptions.TextFormattingModeProperty, TextFormattingMode.Display);
-                                                     titleSettings.TitleFontSettings.ApplyFontSettings(addContactLabel);
+                                                     titleLabel.Height = titleSettings.TitleHeight;
+                                                     titleLabel.Margin = titleSettings.TitleMargin;
+                                                     titleLabel.Background = titleSettings.TitleBackground;
+                                                     titleLabel.Foreground = titleSettings.TitleForeground;
+                                                     titleLabel.SetValue(TextOptions.TextFormattingModeProperty, TextFormattingMode.Display);
+                                                     titleSettings.TitleFontSettings.ApplyFontSettings(titleLabel);
 
                                                      //combo
                                                      var colUnitTypes = new List<GridUnitType>() { GridUnitType.Pixel };
@@ -577,14 +577,14 @@ namespace FasterWPF.Dialogs
             // The question dialog reports the text box content, using the same layout and close
             // rules as the combo dialog.
             Border dialog = ShowCustomFormDialog(canVas, dialogGuid, titleSettings.TitleCaption, width, internarlGridRowHeight, borderWidth, borderHeight, left, top, dialogBoxBorder, dialogBoxBorderThickness, borderBackground, titleSettings.TitleBackground, buttonBackgrounds, buttonBorders, buttonOnMouseOverColors, applyDropShadow,
-                                                 (sp, okButton, cancelButton, addContactLabel) =>
+                                                 (sp, okButton, cancelButton, titleLabel) =>
                                                      {
-                                                         addContactLabel.Height = titleSettings.TitleHeight;
-                                                         addContactLabel.Margin = titleSettings.TitleMargin;
-                                                         addContactLabel.Background = titleSettings.TitleBackground;
-                                                         addContactLabel.Foreground = titleSettings.TitleForeground;
-                                                         addContactLabel.SetValue(TextOptions.TextFormattingModeProperty, TextFormattingMode.Display);
-                                                         titleSettings.TitleFontSettings.ApplyFontSettings(addContactLabel);
+                                                         titleLabel.Height = titleSettings.TitleHeight;
+                                                         titleLabel.Margin = titleSettings.TitleMargin;
+                                                         titleLabel.Background = titleSettings.TitleBackground;
+                                                         titleLabel.Foreground = titleSettings.TitleForeground;
+                                                         titleLabel.SetValue(TextOptions.TextFormattingModeProperty, TextFormattingMode.Display);
+                                                         titleSettings.TitleFontSettings.ApplyFontSettings(titleLabel);
 
                                                          var colUnitTypes = new List<GridUnitType>() {GridUnitType.Pixel};
 

@@ -21,12 +21,10 @@ namespace FasterWPF.Generators
     /// </summary>
     public static T CloneElement<T>(T source)
     {
-      string Serialized = System.Windows.Markup.XamlWriter.Save(source);
+      string Serialized = XamlWriter.Save(source);
       StringReader sr = new StringReader(Serialized);
       XmlReader xr = XmlReader.Create(sr, new XmlReaderSettings());
-      T bReturn = (T)XamlReader.Load(xr);
-
-      return bReturn;
+      return (T)XamlReader.Load(xr);
     }
     /// <summary>
     /// Places one composite, under its own GUID key, in every grid cell inside the inclusive range
@@ -65,11 +63,11 @@ namespace FasterWPF.Generators
             // and no layout yet.
             constructorAction(item);
 
-            string c = Guid.NewGuid().ToString();
-            keys.Add(c);
+            string key = Guid.NewGuid().ToString();
+            keys.Add(key);
             // The composite's own grid position comes from GridArgs(row, col). childRow and
             // childColumn only place the item inside the composite.
-            chain.BeginComposite(c).AddExisting<T, Grid>(childRow, childColumn, item).EndComposite<Grid, GridArgs>(new GridArgs(row, col));
+            chain.BeginComposite(key).AddExisting<T, Grid>(childRow, childColumn, item).EndComposite<Grid, GridArgs>(new GridArgs(row, col));
           }
         });
       });
@@ -100,9 +98,9 @@ namespace FasterWPF.Generators
             item = CloneElement(prototype); // gets deep-copy of input
             constructorAction(item);
 
-            string c = Guid.NewGuid().ToString();
-            keys.Add(c);
-            chain.BeginComposite(c).AddExisting<T, Grid>(childRow, childColumn, item).EndComposite<Grid, GridArgs>(new GridArgs(row, col), compositeGridSettings);
+            string key = Guid.NewGuid().ToString();
+            keys.Add(key);
+            chain.BeginComposite(key).AddExisting<T, Grid>(childRow, childColumn, item).EndComposite<Grid, GridArgs>(new GridArgs(row, col), compositeGridSettings);
           }
         });
       });
@@ -133,9 +131,9 @@ namespace FasterWPF.Generators
             item = CloneElement(prototype); // gets deep-copy of input
             constructorAction(row, col, item);
 
-            string c = Guid.NewGuid().ToString();
-            keys.Add(c);
-            chain.BeginComposite(c).AddExisting<T, Grid>(childRow, childColumn, item).EndComposite<Grid, GridArgs>(new GridArgs(row, col));
+            string key = Guid.NewGuid().ToString();
+            keys.Add(key);
+            chain.BeginComposite(key).AddExisting<T, Grid>(childRow, childColumn, item).EndComposite<Grid, GridArgs>(new GridArgs(row, col));
           }
         });
       });
@@ -165,9 +163,9 @@ namespace FasterWPF.Generators
             item = CloneElement(prototype); 
             constructorAction(row, col, item);
 
-            string c = Guid.NewGuid().ToString();
-            keys.Add(c);
-            chain.BeginComposite(c).AddExisting<T, Grid>(childRow, childColumn, item).EndComposite<Grid, GridArgs>(new GridArgs(row, col), compositeGridSettings);
+            string key = Guid.NewGuid().ToString();
+            keys.Add(key);
+            chain.BeginComposite(key).AddExisting<T, Grid>(childRow, childColumn, item).EndComposite<Grid, GridArgs>(new GridArgs(row, col), compositeGridSettings);
           }
         });
       });
@@ -191,10 +189,10 @@ namespace FasterWPF.Generators
           item = CloneElement(prototype); // gets deep-copy of input
           constructorAction(i, item);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
           // null is passed as the panel args, so nothing about the panel's placement is set here.
-          chain.BeginComposite(c).AddExisting<T, StackPanel>(childRow, childColumn, item).EndComposite<StackPanel, StackPanelArgs>(null);
+          chain.BeginComposite(key).AddExisting<T, StackPanel>(childRow, childColumn, item).EndComposite<StackPanel, StackPanelArgs>(null);
         }
       });
       return keys;
@@ -214,9 +212,9 @@ namespace FasterWPF.Generators
           item = CloneElement(prototype); // gets deep-copy of input
           constructorAction(i, item);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
-          chain.BeginComposite(c).AddExisting<T, StackPanel>(childRow, childColumn, item).EndComposite<StackPanel, StackPanelArgs>(new StackPanelArgs(orient));
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
+          chain.BeginComposite(key).AddExisting<T, StackPanel>(childRow, childColumn, item).EndComposite<StackPanel, StackPanelArgs>(new StackPanelArgs(orient));
         }
       });
       return keys;
@@ -236,9 +234,9 @@ namespace FasterWPF.Generators
           item = CloneElement(prototype); // gets deep-copy of input
           constructorAction(i, item);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
-          chain.BeginComposite(c).AddExisting<T, StackPanel>(childRow, childColumn, item).EndComposite<StackPanel, StackPanelArgs>(null, compositeGridSettings);
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
+          chain.BeginComposite(key).AddExisting<T, StackPanel>(childRow, childColumn, item).EndComposite<StackPanel, StackPanelArgs>(null, compositeGridSettings);
         }
       });
       return keys;
@@ -258,9 +256,9 @@ namespace FasterWPF.Generators
           item = CloneElement(prototype); // gets deep-copy of input
           constructorAction(i, item);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
-          chain.BeginComposite(c).AddExisting<T, StackPanel>(childRow, childColumn, item).EndComposite<StackPanel, StackPanelArgs>(new StackPanelArgs(orient), compositeGridSettings);
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
+          chain.BeginComposite(key).AddExisting<T, StackPanel>(childRow, childColumn, item).EndComposite<StackPanel, StackPanelArgs>(new StackPanelArgs(orient), compositeGridSettings);
         }
       });
       return keys;
@@ -282,9 +280,9 @@ namespace FasterWPF.Generators
           item = CloneElement(prototype); // gets deep-copy of input
           constructorAction(i, item);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
-          chain.BeginComposite(c).AddExisting<T, WrapPanel>(childRow, childColumn, item).EndComposite<WrapPanel, WrapPanelArgs>(null);
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
+          chain.BeginComposite(key).AddExisting<T, WrapPanel>(childRow, childColumn, item).EndComposite<WrapPanel, WrapPanelArgs>(null);
         }
       });
       return keys;
@@ -304,9 +302,9 @@ namespace FasterWPF.Generators
           item = CloneElement(prototype); // gets deep-copy of input
           constructorAction(i, item);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
-          chain.BeginComposite(c).AddExisting<T, WrapPanel>(childRow, childColumn, item).EndComposite<WrapPanel, WrapPanelArgs>(new WrapPanelArgs(orient));
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
+          chain.BeginComposite(key).AddExisting<T, WrapPanel>(childRow, childColumn, item).EndComposite<WrapPanel, WrapPanelArgs>(new WrapPanelArgs(orient));
         }
       });
       return keys;
@@ -326,9 +324,9 @@ namespace FasterWPF.Generators
           item = CloneElement(prototype); // gets deep-copy of input
           constructorAction(i, item);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
-          chain.BeginComposite(c).AddExisting<T, WrapPanel>(childRow, childColumn, item).EndComposite<WrapPanel, WrapPanelArgs>(null, compositeGridSettings);
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
+          chain.BeginComposite(key).AddExisting<T, WrapPanel>(childRow, childColumn, item).EndComposite<WrapPanel, WrapPanelArgs>(null, compositeGridSettings);
         }
       });
       return keys;
@@ -348,9 +346,9 @@ namespace FasterWPF.Generators
           item = CloneElement(prototype); // gets deep-copy of input
           constructorAction(i, item);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
-          chain.BeginComposite(c).AddExisting<T, WrapPanel>(childRow, childColumn, item).EndComposite<WrapPanel, WrapPanelArgs>(new WrapPanelArgs(orient),  compositeGridSettings);
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
+          chain.BeginComposite(key).AddExisting<T, WrapPanel>(childRow, childColumn, item).EndComposite<WrapPanel, WrapPanelArgs>(new WrapPanelArgs(orient),  compositeGridSettings);
         }
       });
       return keys;
@@ -370,9 +368,9 @@ namespace FasterWPF.Generators
           item = CloneElement(prototype); // gets deep-copy of input
           constructorAction(i, item);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
-          chain.BeginComposite(c).AddExisting<T, DockPanel>(childRow, childColumn, item).EndComposite<DockPanel, DockArgs>(null);
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
+          chain.BeginComposite(key).AddExisting<T, DockPanel>(childRow, childColumn, item).EndComposite<DockPanel, DockArgs>(null);
         }
       });
       return keys;
@@ -393,11 +391,11 @@ namespace FasterWPF.Generators
           item = CloneElement(prototype); // gets deep-copy of input
           // The side is read only after the delegate has set up the item, so the choice can depend
           // on what the delegate did.
-          Dock xside=constructorAction(i, item);
+          Dock side = constructorAction(i, item);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
-          chain.BeginComposite(c).AddExisting<T, DockPanel>(childRow, childColumn, item).EndComposite<DockPanel, DockArgs>(new DockArgs(xside));
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
+          chain.BeginComposite(key).AddExisting<T, DockPanel>(childRow, childColumn, item).EndComposite<DockPanel, DockArgs>(new DockArgs(side));
         }
       });
       return keys;
@@ -417,9 +415,9 @@ namespace FasterWPF.Generators
           item = CloneElement(prototype); // gets deep-copy of input
           constructorAction(i, item);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
-          chain.BeginComposite(c).AddExisting<T, DockPanel>(childRow, childColumn, item).EndComposite<DockPanel, DockArgs>(new DockArgs(dock));
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
+          chain.BeginComposite(key).AddExisting<T, DockPanel>(childRow, childColumn, item).EndComposite<DockPanel, DockArgs>(new DockArgs(dock));
         }
       });
       return keys;
@@ -439,9 +437,9 @@ namespace FasterWPF.Generators
           item = CloneElement(prototype); // gets deep-copy of input
           constructorAction(i, item);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
-          chain.BeginComposite(c).AddExisting<T, DockPanel>(childRow, childColumn, item).EndComposite<DockPanel, DockArgs>(null, compositeGridSettings);
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
+          chain.BeginComposite(key).AddExisting<T, DockPanel>(childRow, childColumn, item).EndComposite<DockPanel, DockArgs>(null, compositeGridSettings);
         }
       });
       return keys;
@@ -459,11 +457,11 @@ namespace FasterWPF.Generators
         {
           T item = new T();
           item = CloneElement(prototype); // gets deep-copy of input
-          Dock xside = constructorAction(i, item);
+          Dock side = constructorAction(i, item);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
-          chain.BeginComposite(c).AddExisting<T, DockPanel>(childRow, childColumn, item).EndComposite<DockPanel, DockArgs>(new DockArgs(xside), compositeGridSettings);
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
+          chain.BeginComposite(key).AddExisting<T, DockPanel>(childRow, childColumn, item).EndComposite<DockPanel, DockArgs>(new DockArgs(side), compositeGridSettings);
         }
       });
       return keys;
@@ -483,9 +481,9 @@ namespace FasterWPF.Generators
           item = CloneElement(prototype); // gets deep-copy of input
           constructorAction(i, item);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
-          chain.BeginComposite(c).AddExisting<T, DockPanel>(childRow, childColumn, item).EndComposite<DockPanel, DockArgs>(new DockArgs(dock), compositeGridSettings);
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
+          chain.BeginComposite(key).AddExisting<T, DockPanel>(childRow, childColumn, item).EndComposite<DockPanel, DockArgs>(new DockArgs(dock), compositeGridSettings);
         }
       });
       return keys;
@@ -532,11 +530,11 @@ namespace FasterWPF.Generators
           textbox = CloneElement(prototype2);
           constructorAction2(i, textbox);
 
-          string c = Guid.NewGuid().ToString();
-          keys.Add(c);
+          string key = Guid.NewGuid().ToString();
+          keys.Add(key);
           // The label and textbox share one composite and one key, so the returned key stands for
           // the whole form row.
-          inside.BeginComposite(c).
+          inside.BeginComposite(key).
                  AddExisting<Label, StackPanel>(0, 0, label).
                  AddExisting<TextBox, StackPanel>(0, 1, textbox).
                  EndComposite<StackPanel, StackPanelArgs>(null);
