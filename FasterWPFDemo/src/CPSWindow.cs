@@ -279,13 +279,13 @@ namespace FasterWPFDemo
             // The selector class has to be set before the class-based upward walk at the end of
             // this block. Each walk stops after 100 parent levels.
             AdornerDecorator.SetSelectorClass("testThisSelector");
-            var fe = FasterWPF.Selectors.Select.RecurseUpParentFrameworkElements(false, 100, mainGrid);
+            var topmost = FasterWPF.Selectors.Select.RecurseUpParentFrameworkElements(false, 100, mainGrid);
 
-            var de = FasterWPF.Selectors.Select.RecurseUpParentFrameworkElementsUntilType(false, 100, mainGrid, "Border");
+            var borderAncestor = FasterWPF.Selectors.Select.RecurseUpParentFrameworkElementsUntilType(false, 100, mainGrid, "Border");
 
-            var gg = FasterWPF.Selectors.Select.RecurseUpParentFrameworkElementsUntilName(false, 100, mainGrid, "mainGrid");
+            var namedAncestor = FasterWPF.Selectors.Select.RecurseUpParentFrameworkElementsUntilName(false, 100, mainGrid, "mainGrid");
 
-            var hh = FasterWPF.Selectors.Select.RecurseUpParentFrameworkElementsUntilClass(false, 100, mainGrid, "testThisSelector");
+            var classAncestor = FasterWPF.Selectors.Select.RecurseUpParentFrameworkElementsUntilClass(false, 100, mainGrid, "testThisSelector");
 
             //select
             TabControlService.InitTabControl(tabCtl); 
@@ -329,9 +329,9 @@ namespace FasterWPFDemo
             // The first tab's composite is hidden here. ResizeCorrectly makes it visible again
             // only once it has been sized, so it never shows at the wrong size. The lookup expects
             // CreateTabItem1 to have registered userCtlGuid1 already.
-            var borderguid = FasterWPF.Selectors.Select.SelectCompositeByKey(this, userCtlGuid1);
+            var border = FasterWPF.Selectors.Select.SelectCompositeByKey(this, userCtlGuid1);
 
-            borderguid.Visibility = Visibility.Hidden;
+            border.Visibility = Visibility.Hidden;
 
                 TestSelectorsEngineService.Run(this);
 
@@ -443,7 +443,7 @@ namespace FasterWPFDemo
                 // case this tab is skipped until a later resize.
                 if (FasterWPF.Selectors.Select.TrySelectCompositeByKey(this, userCtlGuid1, ref border1))
                 {
-                    var usrCont = (UserControl)border1.GetParentFromComposite<UserControl>();
+                    var usrCont = border1.GetParentFromComposite<UserControl>();
                     // The first tab uses 0.892 and 0.99, slightly more than the 0.89 and 0.985
                     // used elsewhere. With height 700 and width 990 that gives 624.4 by 980.1.
                     usrCont.Height = height * 0.892;
@@ -457,7 +457,7 @@ namespace FasterWPFDemo
 
                 if (FasterWPF.Selectors.Select.TrySelectCompositeByKey(this, userCtlGuid2, ref border2))
                 {
-                   var usrCont = (UserControl)border2.GetParentFromComposite<UserControl>();
+                   var usrCont = border2.GetParentFromComposite<UserControl>();
                     // With height 700 and width 990, 0.89 and 0.985 give 623 by 975.15.
                     usrCont.Height = height * 0.89;
                     usrCont.Width = width * 0.985;
@@ -483,7 +483,7 @@ namespace FasterWPFDemo
 
                 if (FasterWPF.Selectors.Select.TrySelectCompositeByKey(this, userCtlGuid3, ref border3))
                 {
-                    var usrCont = (UserControl)border3.GetParentFromComposite<UserControl>();
+                    var usrCont = border3.GetParentFromComposite<UserControl>();
                     
                     usrCont.Height = height * 0.89;
                     usrCont.Width = width * 0.985;                    
@@ -508,7 +508,7 @@ namespace FasterWPFDemo
 
                 if (FasterWPF.Selectors.Select.TrySelectCompositeByKey(this, userCtlGuid4, ref border4))
                 {
-                    var usrCont = (UserControl)border4.GetParentFromComposite<UserControl>();
+                    var usrCont = border4.GetParentFromComposite<UserControl>();
                     usrCont.Height = height * 0.89;
                     usrCont.Width = width * 0.985;
                     // Same rule for CustomTabItem4.
@@ -533,7 +533,7 @@ namespace FasterWPFDemo
 
                 if (FasterWPF.Selectors.Select.TrySelectCompositeByKey(this, userCtlGuid6, ref border6))
                 {
-                    var usrCont = (UserControl)border6.GetParentFromComposite<UserControl>();
+                    var usrCont = border6.GetParentFromComposite<UserControl>();
                     usrCont.Height = height * 0.89;
                     usrCont.Width = width * 0.985;
                 }
@@ -543,7 +543,7 @@ namespace FasterWPFDemo
 
                 if (FasterWPF.Selectors.Select.TrySelectCompositeByKey(this, userCtlGuid9, ref border9))
                 {
-                    var usrCont = (UserControl)border9.GetParentFromComposite<UserControl>();
+                    var usrCont = border9.GetParentFromComposite<UserControl>();
                     usrCont.Height = height * 0.89;
                     usrCont.Width = width * 0.985;
                     // Same rule for CustomTabItem9.
@@ -567,7 +567,7 @@ namespace FasterWPFDemo
 
                 if (FasterWPF.Selectors.Select.TrySelectCompositeByKey(this, userCtlGuid10, ref border10))
                 {
-                    var usrCont = (UserControl)border10.GetParentFromComposite<UserControl>();
+                    var usrCont = border10.GetParentFromComposite<UserControl>();
                     usrCont.Height = height * 0.89;
                     usrCont.Width = width * 0.985;
                     // Same rule for CustomTabItem10.

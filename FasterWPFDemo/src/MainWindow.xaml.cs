@@ -431,7 +431,7 @@ namespace FasterWPFDemo
             //Must specify fixed non-hidden Width, or Canvas will not display the border.
             var stp = new StackPanel { };
 
-            stp.SetBackgroundColor((Brush)Brushes.WhiteSmoke);
+            stp.SetBackgroundColor(Brushes.WhiteSmoke);
 
             stp.Cast<StackPanel>().
 
@@ -505,7 +505,7 @@ namespace FasterWPFDemo
 
                  SubscribeMouseSingleClickOnBorder<Border>((o, ev) => { if (cnvs.IsCompositeOnParent(cnvsguid0)) { cnvs.RemoveByKey(cnvsguid0); } }).EndSettings<Border>();
 
-            brdr.SetMouseOverColorOnBorder((Brush)Brushes.Orange);
+            brdr.SetMouseOverColorOnBorder(Brushes.Orange);
 
             brdr.BeginComposite().AddText(0, 0, "  Cancel  ").EndComposite();
 
@@ -569,13 +569,13 @@ namespace FasterWPFDemo
 
             ad.SetSelectorClassOnParent("testThisSelector");
 
-            FrameworkElement frl = Selectors.RecurseUpParentFrameworkElements(false, 100, (FrameworkElement)mainGrid);
+            FrameworkElement topmost = Selectors.RecurseUpParentFrameworkElements(false, 100, mainGrid);
 
-            FrameworkElement frl2 = Selectors.RecurseUpParentFrameworkElementsUntilType(false, 100, (FrameworkElement)mainGrid, "Border");
+            FrameworkElement borderAncestor = Selectors.RecurseUpParentFrameworkElementsUntilType(false, 100, mainGrid, "Border");
 
-            FrameworkElement frl3 = Selectors.RecurseUpParentFrameworkElementsUntilName(false, 100, (FrameworkElement)mainGrid, "mainGrid");
+            FrameworkElement namedAncestor = Selectors.RecurseUpParentFrameworkElementsUntilName(false, 100, mainGrid, "mainGrid");
 
-            FrameworkElement frl4 = Selectors.RecurseUpParentFrameworkElementsUntilClass(false, 100, (FrameworkElement)mainGrid, "testThisSelector");
+            FrameworkElement classAncestor = Selectors.RecurseUpParentFrameworkElementsUntilClass(false, 100, mainGrid, "testThisSelector");
 
             TabControlService.InitTabControl(tabCtl);
 

@@ -55,7 +55,7 @@ namespace FasterWPFDemo
             var menuItemFile = Factory
                 .BeginMenuComposite(MENU1_WIDTH, MENU1_HEIGHT, "_File", mnu, MOUSEOVER_BACKGROUND_COLOR, BACKGROUND_COLOR, MOUSEOVER_FOREGROUND_COLOR, FOREGROUND_COLOR, FONT_FAMILY, FONT_SIZE, FONT_WEIGHT, FontStyles.Normal)
                 .SetMouseOverBorderColor(MOUSEOVER_BORDER_COLOR)
-                .AddMenuItem(MENU1_BORDER_WIDTH, 18, (o, ev) =>
+                .AddMenuItem(MENU1_BORDER_WIDTH, MENU1_BORDER_HEIGHT, (o, ev) =>
                 {
                     // Opening one drop-down hides the other two, so at most one of the three
                     // sub-menus is visible at a time; all three canvas keys must be passed in for
@@ -72,7 +72,7 @@ namespace FasterWPFDemo
             var menuItemEdit = Factory
                 .BeginMenuComposite(MENU2_WIDTH, MENU2_HEIGHT, "_Edit", mnu, MOUSEOVER_BACKGROUND_COLOR, BACKGROUND_COLOR, MOUSEOVER_FOREGROUND_COLOR, FOREGROUND_COLOR, FONT_FAMILY, FONT_SIZE, FONT_WEIGHT, FontStyles.Normal)
                 .SetMouseOverBorderColor(MOUSEOVER_BORDER_COLOR)
-                .AddMenuItem(MENU2_BORDER_WIDTH, 18, (o, ev) =>
+                .AddMenuItem(MENU2_BORDER_WIDTH, MENU2_BORDER_HEIGHT, (o, ev) =>
                 {
                     // The third argument matches the Edit drop-down's left offset to the width of
                     // the File button border before it (88), while File uses 3 and View uses 178.
@@ -88,7 +88,7 @@ namespace FasterWPFDemo
             var menuItemView = Factory
                 .BeginMenuComposite(MENU3_WIDTH, MENU3_HEIGHT, "_View", mnu, MOUSEOVER_BACKGROUND_COLOR, BACKGROUND_COLOR, MOUSEOVER_FOREGROUND_COLOR, FOREGROUND_COLOR, FONT_FAMILY, FONT_SIZE, FONT_WEIGHT, FontStyles.Normal)
                 .SetMouseOverBorderColor(MOUSEOVER_BORDER_COLOR)
-                .AddMenuItem(MENU3_BORDER_WIDTH, 18, (o, ev) =>
+                .AddMenuItem(MENU3_BORDER_WIDTH, MENU3_BORDER_HEIGHT, (o, ev) =>
                 {
                     // The offset 178 is the sum of the two button borders to the left, 88 + 90, so
                     // View's drop-down lines up under the View button; change it together with the
@@ -198,7 +198,7 @@ namespace FasterWPFDemo
             var smi2_menuItemSub1 = Factory
                 .BeginMenuComposite(SUB_MENU_ITEM_WIDTH, SUB_MENU_ITEM_HEIGHT, "_Change Color on Tab Labels      Alt+E+C", menu2_1, SUBMENU_MOUSEOVER_BACKGROUND_COLOR, SUBMENU_BACKGROUND_COLOR, Brushes.Black, Brushes.Black, SUBMENU_FONT_FAMILY, SUBMENU_FONT_SIZE, SUBMENU_FONT_WEIGHT, FontStyles.Normal)
                 .SetMouseOverBorderColor(SUBMENU_MOUSEOVER_BORDER_COLOR)
-                .AddMenuItem(SUB_MENU_ITEM_BORDER_WIDTH, 18, (o, ev) =>
+                .AddMenuItem(SUB_MENU_ITEM_BORDER_WIDTH, SUB_MENU_ITEM_BORDER_HEIGHT, (o, ev) =>
                 {
                     // Each click advances the counter, so repeated clicks cycle through the
                     // colours in order: 1 DarkOrange, 2 DarkGreen, 3 DarkKhaki, 4 DarkCyan, 5
@@ -237,13 +237,13 @@ namespace FasterWPFDemo
             var smi2_menuItemSub2 = Factory
                 .BeginMenuComposite(SUB_MENU_ITEM_WIDTH, SUB_MENU_ITEM_HEIGHT, "_Remove User Control from 10    Alt+E+R", menu2_1, SUBMENU_MOUSEOVER_BACKGROUND_COLOR, SUBMENU_BACKGROUND_COLOR, Brushes.Black, Brushes.Black, SUBMENU_FONT_FAMILY, SUBMENU_FONT_SIZE, SUBMENU_FONT_WEIGHT, FontStyles.Normal)
                 .SetMouseOverBorderColor(SUBMENU_MOUSEOVER_BORDER_COLOR)
-                .AddMenuItem(SUB_MENU_ITEM_BORDER_WIDTH, 18, (o, ev) =>
+                .AddMenuItem(SUB_MENU_ITEM_BORDER_WIDTH, SUB_MENU_ITEM_BORDER_HEIGHT, (o, ev) =>
                 {
                     // The action is stored elsewhere under this tab key and name; if it has not
                     // been registered yet, the click does nothing instead of throwing.
                     if (GlobalStoreService.ExistsInGlobalStore(GlobalStoreService.TabControlGuids.Ten, "RegionOneAction1"))
                     {
-                        var regionOneAction1 = (Action<Object, RoutedEventArgs>)GlobalStoreService.GetFromGlobalStore<Action<Object, RoutedEventArgs>>(GlobalStoreService.TabControlGuids.Ten, "RegionOneAction1");
+                        var regionOneAction1 = GlobalStoreService.GetFromGlobalStore<Action<Object, RoutedEventArgs>>(GlobalStoreService.TabControlGuids.Ten, "RegionOneAction1");
                         regionOneAction1(o, ev);
                     }
                 })
@@ -258,7 +258,7 @@ namespace FasterWPFDemo
                     // "RegionOneAction2" has been registered for tab 10.
                     if (GlobalStoreService.ExistsInGlobalStore(GlobalStoreService.TabControlGuids.Ten, "RegionOneAction2"))
                     {
-                        var regionOneAction2 = (Action<Object, RoutedEventArgs>)GlobalStoreService.GetFromGlobalStore<Action<Object, RoutedEventArgs>>(GlobalStoreService.TabControlGuids.Ten, "RegionOneAction2");
+                        var regionOneAction2 = GlobalStoreService.GetFromGlobalStore<Action<Object, RoutedEventArgs>>(GlobalStoreService.TabControlGuids.Ten, "RegionOneAction2");
                         regionOneAction2(o, ev);
                     }
                 })
@@ -272,7 +272,7 @@ namespace FasterWPFDemo
                     // tab 2
                     if (GlobalStoreService.ExistsInGlobalStore(GlobalStoreService.TabControlGuids.Two, "TabItem2AddUserControl"))
                     {
-                        var tabItem2AddUserControl = (Action<Object, RoutedEventArgs>)GlobalStoreService.GetFromGlobalStore<Action<Object, RoutedEventArgs>>(GlobalStoreService.TabControlGuids.Two, "TabItem2AddUserControl");
+                        var tabItem2AddUserControl = GlobalStoreService.GetFromGlobalStore<Action<Object, RoutedEventArgs>>(GlobalStoreService.TabControlGuids.Two, "TabItem2AddUserControl");
                         tabItem2AddUserControl(o, ev);
                     }
                 })
@@ -286,7 +286,7 @@ namespace FasterWPFDemo
                     // tab 3
                     if (GlobalStoreService.ExistsInGlobalStore(GlobalStoreService.TabControlGuids.Three, "TabItem3AddUserControl"))
                     {
-                        var tabItem3AddUserControl = (Action<Object, RoutedEventArgs>)GlobalStoreService.GetFromGlobalStore<Action<Object, RoutedEventArgs>>(GlobalStoreService.TabControlGuids.Three, "TabItem3AddUserControl");
+                        var tabItem3AddUserControl = GlobalStoreService.GetFromGlobalStore<Action<Object, RoutedEventArgs>>(GlobalStoreService.TabControlGuids.Three, "TabItem3AddUserControl");
                         tabItem3AddUserControl(o, ev);
                     }
                 })

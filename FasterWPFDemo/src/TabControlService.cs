@@ -54,12 +54,12 @@ namespace FasterWPFDemo
         /// Handles a tab's close button. The sender must be the TabControl itself, because the cast
         /// result is used without a null check. Any other sender makes RemoveByKey throw.
         /// </summary>
-        private static void RemoveTabItem(object o, TabItem tabItm1, string tabControlGuid)
+        private static void RemoveTabItem(object o, TabItem tabItm, string tabControlGuid)
         {
             // Records which tab is going away, keyed by its Name. For example, tabItm3 stores
             // "CustomTabItem3". The marker is written before RemoveByKey runs, so it is already
             // present during the removal.
-            Application.Current.Properties["TabToBeRemoved"] = "Custom" + tabItm1.Name;
+            Application.Current.Properties["TabToBeRemoved"] = "Custom" + tabItm.Name;
             (o as TabControl).RemoveByKey(tabControlGuid);
 
             // Stored state is cleared only after the tab is removed from the control, and under

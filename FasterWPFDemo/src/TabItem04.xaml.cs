@@ -34,7 +34,6 @@ namespace FasterWPFDemo
         /// </summary>
         private int populateTravelEntities(List<Travel> tListTreeView, int i, int x)
         {
-            int ret = i;
             System.Collections.Generic.List<ParkingGarage> tList = new System.Collections.Generic.List<ParkingGarage>();
             tList.Add(new ParkingGarage() { ID = System.Guid.NewGuid().ToString(), Color = "Gray", Description = "Gray as a Goose" });
             tListTreeView.Add(new Travel()
@@ -203,7 +202,7 @@ namespace FasterWPFDemo
                         .AddText(1, 1, "Hotel: " + trav.Hotel)
                         .AddText(2, 0, "Attraction: " + trav.Attraction)
                         .SetMouseOverColorOnContainer<Grid, TreeView>(Brushes.Aquamarine)
-                    .EndComposite(new TreeViewArgs((string)null));
+                    .EndComposite(new TreeViewArgs(null));
 
                     // Only the item with Counter 0 takes this branch, so firstChild ends up as
                     // that item's parking-garage child. The yacht and sailboat entries below are
@@ -221,7 +220,7 @@ namespace FasterWPFDemo
                         .AddText(1, 1, "Row 1 Col 1: " + trav.Hotel)
                         .AddText(2, 0, "Row 2 Col 0:  " + trav.Attraction)            
                         .SetMouseOverColorOnContainer<Grid, TreeView>(Brushes.Aquamarine)
-                    .EndComposite(new TreeViewArgs((string)null));
+                    .EndComposite(new TreeViewArgs(null));
 
                     // the child item is added beneath its parent by passing the parent's key
                     trv.BeginComposite(trav.ParkingGarages[0].ID)

@@ -52,9 +52,9 @@ namespace FasterWPFDemo
             #region Guids
 
             string gpScvwUserCtlGuid = Guid.NewGuid().ToString();
-            string gxguid1 = Guid.NewGuid().ToString();
-            string cxanvGuid = Guid.NewGuid().ToString();
-            string cxanvGuid2 = Guid.NewGuid().ToString();
+            string groupBoxGuid = Guid.NewGuid().ToString();
+            string canvasGuid = Guid.NewGuid().ToString();
+            string canvasGuid2 = Guid.NewGuid().ToString();
 
             #endregion
 
@@ -115,7 +115,7 @@ namespace FasterWPFDemo
 
             gpb.ApplyGroupBoxStrategyToRemoveExtraWhiteBorders(10);
 
-            double counter = 3;
+            double duration = 3;
             bool switchTransition = false;
             Border thisUserControl = null;
 
@@ -156,19 +156,19 @@ namespace FasterWPFDemo
                     // Each toggle shortens the transition by 0.3, but only while the result stays
                     // above 0.5. Starting from 3 this gives 2.7, 2.4 and so on down to 0.6, after
                     // which the duration stays at 0.6.
-                    if (counter - 0.3 > 0.5)
+                    if (duration - 0.3 > 0.5)
                     {
-                        counter -= 0.3;
+                        duration -= 0.3;
                     }
 
-                    Canvas _myCanvas = gpb.GetChildFromParent<Canvas, GroupBox>(gxguid1, 0, 0);
+                    Canvas _myCanvas = gpb.GetChildFromParent<Canvas, GroupBox>(groupBoxGuid, 0, 0);
 
                     // IsEnabledChanged is used as a two-state switch. When the group box becomes
                     // disabled, the editable composite is swapped for the read-only one, and when
                     // it becomes enabled again, the swap is reversed.
                     if (!gpb.IsEnabled)
                     {
-                        Border _myComposite = _myCanvas.GetCompositeFromParent(cxanvGuid);
+                        Border _myComposite = _myCanvas.GetCompositeFromParent(canvasGuid);
 
                         // The text is read from the outgoing TextBoxes before the new composite is
                         // built, so whatever the user typed carries over into the read-only view.
@@ -179,7 +179,7 @@ namespace FasterWPFDemo
 
                         Border newContainer = _myCanvas
 
-                                             .BeginComposite(cxanvGuid2)
+                                             .BeginComposite(canvasGuid2)
 
                                              .AddText(0, 1, "This is a brand new Composite!")
 
@@ -202,30 +202,30 @@ namespace FasterWPFDemo
 
                         // switchTransition is set by whichever button was clicked last. True
                         // selects a scale animation and false selects a fade. Both paths use
-                        // counter as the duration.
+                        // the same duration.
                         if (switchTransition)
                         {
                             AnimationExt.ScaleOutScaleIn(_myComposite,
                                                          newContainer,
                                                          AnimationExt.ScaleType.ScaleUp,
-                                                         counter,
-                                                         () => finishTransition(_myCanvas, cxanvGuid),
+                                                         duration,
+                                                         () => finishTransition(_myCanvas, canvasGuid),
                                                          _myComposite.GetParentFromComposite<Canvas>()
                                                                      .GetContainerFromComposite<Grid, Canvas>(_myComposite),
                                                          Colors.Gray,
-                                                         counter);
+                                                         duration);
                         }
                         else
                         {
                             AnimationExt.FadeOutFadeIn(_myComposite,
                                                        newContainer,
-                                                       counter,
-                                                       () => finishTransition(_myCanvas, cxanvGuid));
+                                                       duration,
+                                                       () => finishTransition(_myCanvas, canvasGuid));
                         }
                     }
                     else
                     {
-                        Border _myComposite = _myCanvas.GetCompositeFromParent(cxanvGuid2);
+                        Border _myComposite = _myCanvas.GetCompositeFromParent(canvasGuid2);
 
                         // This mirrors the read-only swap. The TextBlock values are copied back
                         // into freshly created TextBoxes, so edits made before the last toggle
@@ -237,7 +237,7 @@ namespace FasterWPFDemo
 
                         Border newContainer2 = _myCanvas
 
-                                              .BeginComposite(cxanvGuid)
+                                              .BeginComposite(canvasGuid)
 
                                               .AddAnything<TextBox, Canvas>(1, 1)
                                               .AddAnything<TextBox, Canvas>(2, 1)
@@ -267,25 +267,25 @@ namespace FasterWPFDemo
                             AnimationExt.ScaleOutScaleIn(_myComposite,
                                                          newContainer2,
                                                          AnimationExt.ScaleType.ScaleDown,
-                                                         counter,
-                                                         () => finishTransition(_myCanvas, cxanvGuid2),
+                                                         duration,
+                                                         () => finishTransition(_myCanvas, canvasGuid2),
                                                          _myComposite.GetParentFromComposite<Canvas>()
                                                                      .GetContainerFromComposite<Grid, Canvas>(_myComposite),
                                                          Colors.Gray,
-                                                         counter);
+                                                         duration);
                         }
                         else
                         {
                             AnimationExt.FadeOutFadeIn(_myComposite,
                                                        newContainer2,
-                                                       counter,
-                                                       () => finishTransition(_myCanvas, cxanvGuid2));
+                                                       duration,
+                                                       () => finishTransition(_myCanvas, canvasGuid2));
                         }
 
-                        // The rebuilt cxanvGuid composite carries new TextBox instances, so the
+                        // The rebuilt canvasGuid composite carries new TextBox instances, so the
                         // TextChanged handler has to be subscribed again on every return to the
                         // editable view.
-                        _myCanvas.SubscribeEventOnChild<TextBox, Canvas, TextChangedEventArgs>(cxanvGuid, 2, 1, "TextChanged",
+                        _myCanvas.SubscribeEventOnChild<TextBox, Canvas, TextChangedEventArgs>(canvasGuid, 2, 1, "TextChanged",
                             (EventPattern<TextChangedEventArgs> ve2) =>
                                 MessageBox.Show("Text Changed Added Length: "
                                                 + ve2.EventArgs.Changes.ToList().FirstOrDefault().AddedLength.ToString()));
@@ -303,7 +303,7 @@ namespace FasterWPFDemo
 
                         #region Tab Item 9 - Toggled Items
 
-                        .AddExisting<GroupBox, ScrollViewer>(0, 0, gpb.BeginComposite(gxguid1)
+                        .AddExisting<GroupBox, ScrollViewer>(0, 0, gpb.BeginComposite(groupBoxGuid)
                             .AddAnyIParent<Canvas, GroupBox>(0, 0, canv =>
                             {
                                 canv.Initialize(ContainerType.Grid);
@@ -362,11 +362,11 @@ namespace FasterWPFDemo
 
                                 #region TextBlocks, TextBoxes, Etc.
 
-                                // The composite created here uses the same cxanvGuid that the
+                                // The composite created here uses the same canvasGuid that the
                                 // IsEnabledChanged handler looks up when the form is first
                                 // disabled. The two keys must match.
                                 canv
-                                    .BeginComposite(cxanvGuid)
+                                    .BeginComposite(canvasGuid)
 
                                     .AddAnything<TextBox, Canvas>(1, 1)
                                     .AddAnything<TextBox, Canvas>(2, 1)
@@ -568,10 +568,10 @@ namespace FasterWPFDemo
                     .EndComposite<UserControl, UserControlArgs>(null);
 
             // The canvas is looked up only after the whole composite tree has been built. Before
-            // that, gxguid1 is not registered on the group box.
-            Canvas groupBoxCanvas = gpb.GetChildFromParent<Canvas, GroupBox>(gxguid1, 0, 0);
+            // that, groupBoxGuid is not registered on the group box.
+            Canvas groupBoxCanvas = gpb.GetChildFromParent<Canvas, GroupBox>(groupBoxGuid, 0, 0);
 
-            groupBoxCanvas.UnsubscribeContainerEventByKey("GotFocus", cxanvGuid);
+            groupBoxCanvas.UnsubscribeContainerEventByKey("GotFocus", canvasGuid);
         }
     }
 }

@@ -57,8 +57,8 @@ namespace FasterWPFDemo
 
         public TabItem01()
         {
-            ((UserControl)this).Initialize(ContainerType.ContentControlPanel);
-            ((UserControl)this).BeginSettings().SetItemBorderColorAndThickness(Brushes.Gray, new Thickness(3))
+            this.Initialize(ContainerType.ContentControlPanel);
+            this.BeginSettings().SetItemBorderColorAndThickness(Brushes.Gray, new Thickness(3))
                 .SetSelectorClass(0, 0, "tabLabel")
                 .SetFontOnLabel(0, 0, "Segoe UI", 12, FontWeights.Normal, FontStyles.Normal)
                 .SetTextColorForLabel(0, 0, Brushes.White)
@@ -591,7 +591,7 @@ namespace FasterWPFDemo
             myListBox.UpdateViaStyle<TextBlock, ListBox>(1, 0, typeof(TextBlock), TextBlock.BackgroundProperty, Brushes.Navy);
             myListBox.UpdateTextBlocks(1, 1, txb1 => txb1.Background = Brushes.Gray);   
             
-            ((UserControl)this).BeginComposite(_userCtlGuid).AddLabel<UserControl>(0, 0, "Tab Item 1 -  Grid / ListBox Example", Brushes.Blue)
+            this.BeginComposite(_userCtlGuid).AddLabel<UserControl>(0, 0, "Tab Item 1 -  Grid / ListBox Example", Brushes.Blue)
                 .AddExisting<Grid, UserControl>(0, 1, myGrid).EndComposite<UserControl, UserControlArgs>(null);
             // The "Overlay Text" block is moved from row 15 into cell (0, 0) and drawn in white
             // over the heading.
@@ -657,7 +657,7 @@ namespace FasterWPFDemo
             var mygb = new GroupBox();
             mygb.Margin = new Thickness(4);
             mygb.Padding = new Thickness(4);
-            // Pass Header description to get a ContemporaryStyle Header
+            // Pass Header description to get a "Contemporary Style" Header
             mygb.CreateGroupBoxHeader("Test Generator", Brushes.Navy, Brushes.White, "Segoe UI", 12, FontWeights.SemiBold, FontStyles.Normal, Brushes.Navy, new Thickness(2));
             mygb.Initialize(300, 300, ContainerType.GroupBoxPanel);
 
@@ -733,8 +733,7 @@ namespace FasterWPFDemo
         /// </summary>
         private int populateTuple(int i, int x)
         {
-            int toAssign = i;
-            tList.Add(new Tuple<int, string, int>(toAssign, Guid.NewGuid().ToString(), x));
+            tList.Add(new Tuple<int, string, int>(i, Guid.NewGuid().ToString(), x));
             if (i < 2)
             {
                 i++;
