@@ -107,9 +107,9 @@ namespace WPFContrib
                 // call on the same SQLParms, and also when the query fails.
                 sqlParms.SQLConn.Close();
             }
-            foreach (DataRow writer in sqlParms.DT.Rows)
+            foreach (DataRow row in sqlParms.DT.Rows)
             {
-                loadFrameworkElement(writer);
+                loadFrameworkElement(row);
             }
         }
         public static void LoadSubsetOfNames(SQLParms sqlParms, string commaDelimitedList, Action<DataRow> loadList)
@@ -134,9 +134,9 @@ namespace WPFContrib
             {
                 sqlParms.SQLConn.Close();
             }
-            foreach (DataRow writer in sqlParms.DT.Rows)
+            foreach (DataRow row in sqlParms.DT.Rows)
             {
-                loadList(writer);
+                loadList(row);
             }
         }
 

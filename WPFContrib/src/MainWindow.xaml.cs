@@ -9,7 +9,6 @@ namespace WPFContrib
     using System.Windows.Controls;
     using System.Windows.Documents;
     using System.Windows.Media;
-    using System.Collections.Generic;
 
     /// <summary>
     /// Interaction logic for MainWindow.xaml
@@ -143,23 +142,22 @@ namespace WPFContrib
 
             Border bdr1 = null;
 
-            var action5 = new Action<object, System.Windows.Input.MouseButtonEventArgs, string, string, string>((o, me, counter, increment, name) =>
+            var onClick = new Action<object, System.Windows.Input.MouseButtonEventArgs, string, string, string>((o, me, offset, increment, name) =>
             {
-                string ctr = counter;
                 // The cached data set is cleared before reloading so rows from the previous tile
                 // do not pile up in the list box.
                 this.sql_parms.DS.Clear();
                 lbx.RemoveAll();
-                DataAccess.LoadData(sql_parms, ctr, increment, (DataRow dr) => { lbx.BeginComposite().AddText<ListBox>(0, 0, "ID: " + dr[0].ToString()).AddText<ListBox>(0, 4, "  " + dr[4].ToString()).EndComposite<ListBox, ListBoxArgs>(null); });
+                DataAccess.LoadData(sql_parms, offset, increment, (DataRow dr) => { lbx.BeginComposite().AddText<ListBox>(0, 0, "ID: " + dr[0].ToString()).AddText<ListBox>(0, 4, "  " + dr[4].ToString()).EndComposite<ListBox, ListBoxArgs>(null); });
                 // bdr1 is assigned only after the squares are built, which is fine because this
                 // runs on a click, after the constructor has finished.
                 var l = bdr1.GetChildFromComposite<Label, StackPanel>(0, 0);
-                l.Content = "ID: " + counter + " " + name;
+                l.Content = "ID: " + offset + " " + name;
             });
 
             SquaresNavigator sn = new SquaresNavigator();
 
-            var action6 = new Action<object, DependencyPropertyChangedEventArgs, string, string, string>((o, me, counter, increment, name) =>
+            var onMouseState = new Action<object, DependencyPropertyChangedEventArgs, string, string, string>((o, me, offset, increment, name) =>
             {
                 if (o is Border b)
                 {
@@ -169,7 +167,7 @@ namespace WPFContrib
                         // leaves, so the label is updated only while the pointer is directly over
                         // the tile.
                         var l = bdr1.GetChildFromComposite<Label, StackPanel>(0, 0);
-                        l.Content = "ID: " + counter + " " + name;
+                        l.Content = "ID: " + offset + " " + name;
                     }
                 }
             });
@@ -184,7 +182,7 @@ namespace WPFContrib
 
             // The tiles get both the click action and the hover action; the click reloads the list
             // box and the hover only updates the caption label.
-            Canvas squareContainerForButtons = sn.AddSquares(sql_parms, Brushes.White, Brushes.Silver, action5, action6) as Canvas;
+            Canvas squareContainerForButtons = sn.AddSquares(sql_parms, Brushes.White, Brushes.Silver, onClick, onMouseState) as Canvas;
             squareContainerForButtons.Background = Brushes.Transparent;
             squareForBothMainGrid.BeginComposite().AddExisting<Canvas, StackPanel>(0, 0, squareContainerForButtons).EndComposite<StackPanel, StackPanelArgs>(new StackPanelArgs(System.Windows.Controls.Orientation.Vertical));
             
@@ -284,7 +282,7 @@ namespace WPFContrib
                                 }
 
                                 // Change the text of the already existing items to the new data.
-                                string guid = (((Dictionary<string, object>)item.GetCompositeLookupDictionary()).Values.ElementAt<object>(counter) as Border).GetKey();
+                                string guid = (item.GetCompositeLookupDictionary().Values.ElementAt<object>(counter) as Border).GetKey();
                                 item.UpdateByKey<TextBlock, DataGrid>(guid, 0, 0, txtBlck => txtBlck.SetText(dr[0].ToString()));
                                 item.UpdateByKey<TextBlock, DataGrid>(guid, 0, 1, txtBlck => txtBlck.SetText(dr[1].ToString()));
                                 item.UpdateByKey<TextBlock, DataGrid>(guid, 0, 2, txtBlck => txtBlck.SetText(name));
@@ -292,7 +290,7 @@ namespace WPFContrib
 
                                 // The second row of each record is the very next entry, so the
                                 // first row's key must be read before counter is advanced.
-                                string guid2 = (((Dictionary<string, object>)item.GetCompositeLookupDictionary()).Values.ElementAt<object>(counter) as Border).GetKey();
+                                string guid2 = (item.GetCompositeLookupDictionary().Values.ElementAt<object>(counter) as Border).GetKey();
                                 item.UpdateByKey<TextBlock, DataGrid>(guid2, 0, 0, txtBlck => txtBlck.SetText(dr[8].ToString()));
                                 item.UpdateByKey<TextBlock, DataGrid>(guid2, 0, 1, txtBlck => txtBlck.SetText(dr[9].ToString()));
                                 item.UpdateByKey<TextBlock, DataGrid>(guid2, 0, 2, txtBlck => txtBlck.SetText(dr[10].ToString() + " " + dr[11].ToString() + " " + dr[12].ToString()));
@@ -308,13 +306,13 @@ namespace WPFContrib
                                 // Clear the items that got no new data.
                                 for (int index = counter; index < (toNum - fromNum) * 2; index++)
                                 {
-                                    int itemCount = ((Dictionary<string, object>)item.GetCompositeLookupDictionary()).Values.Count;
+                                    int itemCount = item.GetCompositeLookupDictionary().Values.Count;
                                     // The lookup dictionary may hold fewer rows than twice the
                                     // span, so each index is checked against its count before a
                                     // key is read from it.
                                     if (index < itemCount)
                                     {
-                                        string key = (((Dictionary<string, object>)item.GetCompositeLookupDictionary()).Values.ElementAt<object>(index) as Border).GetKey();
+                                        string key = (item.GetCompositeLookupDictionary().Values.ElementAt<object>(index) as Border).GetKey();
                                         item.UpdateByKey<TextBlock, DataGrid>(key, 0, 0, txtBlck => txtBlck.SetText(string.Empty));
                                         item.UpdateByKey<TextBlock, DataGrid>(key, 0, 1, txtBlck => txtBlck.SetText(string.Empty));
                                         item.UpdateByKey<TextBlock, DataGrid>(key, 0, 2, txtBlck => txtBlck.SetText(string.Empty));
@@ -326,7 +324,7 @@ namespace WPFContrib
                                     index = index + 1;
                                     if (index < itemCount)
                                     {
-                                        string key2 = (((Dictionary<string, object>)item.GetCompositeLookupDictionary()).Values.ElementAt<object>(index) as Border).GetKey();
+                                        string key2 = (item.GetCompositeLookupDictionary().Values.ElementAt<object>(index) as Border).GetKey();
                                         item.UpdateByKey<TextBlock, DataGrid>(key2, 0, 0, txtBlck => txtBlck.SetText(string.Empty));
                                         item.UpdateByKey<TextBlock, DataGrid>(key2, 0, 1, txtBlck => txtBlck.SetText(string.Empty));
                                         item.UpdateByKey<TextBlock, DataGrid>(key2, 0, 2, txtBlck => txtBlck.SetText(string.Empty));
@@ -349,13 +347,13 @@ namespace WPFContrib
                             }
 
                             // loop thru already existing items and then just change the text of those items to the new data.
-                            string guid = (((Dictionary<string, object>)item.GetCompositeLookupDictionary()).Values.ElementAt<object>(counter) as Border).GetKey();
+                            string guid = (item.GetCompositeLookupDictionary().Values.ElementAt<object>(counter) as Border).GetKey();
                             item.UpdateByKey<TextBlock, DataGrid>(guid, 0, 0, txtBlck => txtBlck.SetText(dr[0].ToString()));
                             item.UpdateByKey<TextBlock, DataGrid>(guid, 0, 1, txtBlck => txtBlck.SetText(dr[1].ToString()));
                             item.UpdateByKey<TextBlock, DataGrid>(guid, 0, 2, txtBlck => txtBlck.SetText(name));
                             counter = counter + 1;
 
-                            string guid2 = (((Dictionary<string, object>)item.GetCompositeLookupDictionary()).Values.ElementAt<object>(counter) as Border).GetKey();
+                            string guid2 = (item.GetCompositeLookupDictionary().Values.ElementAt<object>(counter) as Border).GetKey();
                             item.UpdateByKey<TextBlock, DataGrid>(guid2, 0, 0, txtBlck => txtBlck.SetText(dr[8].ToString()));
                             item.UpdateByKey<TextBlock, DataGrid>(guid2, 0, 1, txtBlck => txtBlck.SetText(dr[9].ToString()));
                             item.UpdateByKey<TextBlock, DataGrid>(guid2, 0, 2, txtBlck => txtBlck.SetText(dr[10].ToString() + " " + dr[11].ToString() + " " + dr[12].ToString()));
@@ -454,16 +452,16 @@ namespace WPFContrib
         /// </summary>
         private void ResizeCorrectly()
         {
-            RECT desktopRect;
+            RECT windowRect;
             // The size is read from this window; before it has a handle the call fails, the
             // rectangle stays all zero and the width check below skips the resize.
-            GetWindowRect(new System.Windows.Interop.WindowInteropHelper(this).Handle, out desktopRect);
+            GetWindowRect(new System.Windows.Interop.WindowInteropHelper(this).Handle, out windowRect);
 
             // Math.Abs keeps the size positive whatever the order of the edges; for example, Top 0
             // and Bottom 1040 give a height of 1040.
-            double height = Math.Abs((desktopRect.Top - desktopRect.Bottom));
+            double height = Math.Abs((windowRect.Top - windowRect.Bottom));
             // Remove the drop shadow from all windows. Fills the whole screen.
-            double width = Math.Abs((desktopRect.Left - desktopRect.Right)) - 10;
+            double width = Math.Abs((windowRect.Left - windowRect.Right)) - 10;
 
             // Set main canvas width and height equal to window width and height.
             if (width > 0)

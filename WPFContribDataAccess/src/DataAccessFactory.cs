@@ -10,8 +10,8 @@ namespace WPFContribDataAccess
     {
         public ISimpleDataAccess DataAccess
         {
-            get { return _sqliteDataAccess; }
-            set { _sqliteDataAccess = value; }
+            get { return _dataAccess; }
+            set { _dataAccess = value; }
         }
 
         public SQLParms SQLParms
@@ -20,7 +20,7 @@ namespace WPFContribDataAccess
             set { _sqlParms = value; }
         }
 
-        private ISimpleDataAccess _sqliteDataAccess = null;
+        private ISimpleDataAccess _dataAccess = null;
         private SQLParms _sqlParms = null;
 
         public DataAccessFactory(String connectionString, SQLParms.DataAccessType dataAccessType)
@@ -30,8 +30,8 @@ namespace WPFContribDataAccess
             _sqlParms.SQLDataAccessType = dataAccessType;
             // For SQLServer, Oracle, mySQL, postgreSQL, mongoDB and ravenDB GetDataAccess returns
             // null, so the SetConnection call below throws NullReferenceException for those types.
-            _sqliteDataAccess = GetDataAccess(dataAccessType);
-            _sqliteDataAccess.SetConnection();
+            _dataAccess = GetDataAccess(dataAccessType);
+            _dataAccess.SetConnection();
         }
 
         /// <summary>
