@@ -25,7 +25,7 @@ namespace FunDemo
                 DataGrid dg = Selectors.SelectFrameworkElementsByType<DataGrid>(mainPanel).Last();
                 dg.IsEnabled = false;
 
-                //Create the custom dialog form to match the textboxes created and added to Helpers.GlobalVars.UserInputTexts
+                //Create the custom dialog form to match the textboxes created in it
                 var dlg = DialogHelpers.ShowCustomFormDialog(cnvs, dialogGuid, "Add a Contact", 400, 40, 410,
                 630, 355, 195, Brushes.Black, new Thickness(2), Brushes.WhiteSmoke, Brushes.White,
                 Brushes.Gray, Brushes.Black, Brushes.LightGray, false, (sp, titleBorder, dlgSpacerBorder, titleLabel) =>
@@ -261,7 +261,7 @@ namespace FunDemo
                 DataGrid dg = Selectors.SelectFrameworkElementsByType<DataGrid>(mainPanel).Last();
                 dg.IsEnabled = false;
 
-                //Create the custom dialog form to match the textboxes created and added to Helpers.GlobalVars.UserInputTexts
+                //Create the custom dialog form to match the textboxes created in it
                 var dlg = DialogHelpers.ShowCustomFormDialog(cnvs, dialogGuid, "Edit Selected Contact", 400, 40, 410,
                 630, 355, 195, Brushes.Black, new Thickness(2), Brushes.WhiteSmoke, Brushes.White,
                 Brushes.Gray, Brushes.Black, Brushes.LightGray, false, (sp, titleBorder, dlgSpacerBorder, titleLabel) =>

@@ -1,7 +1,6 @@
 using FasterWPF;
 using FasterWPF.Selectors;
 using static FunDemo.Helpers;
-using Microsoft.FSharp.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -70,8 +69,8 @@ namespace FunDemo
             // The counter doubles as the row index passed to DataGridArgs and as the number
             // prefixed to each name; it must be incremented only after all four cells of a contact
             // are added so they share one row.
-            var x = new Counter(0);
-            x.X = 0;
+            var counter = new Counter(0);
+            counter.X = 0;
             foreach (var item in splitContents)
             {
                 // Each record is split on '~' and indexed 0 to 8 without a length check: a record
@@ -93,31 +92,31 @@ namespace FunDemo
                 // column in the order given by headerNames; the DataGridArgs column index (0 to 3)
                 // must match that order. Duplicate IDs in the file would produce duplicate keys.
                 var con = mainDataGrid.BeginComposite(contact.ID.ToString() + "1")
-                    .AddText(0, 0, x.X + " - " + contact.Name)
+                    .AddText(0, 0, counter.X + " - " + contact.Name)
                     .AddText(0, 1, contact.ID.ToString())
                     .AddText(0, 2, contact.Name).SetMouseOverColorOnContainer<StackPanel, DataGrid>(Brushes.Aqua)
-                    .EndComposite(new DataGridArgs(contact.ID.ToString(), x.X, 0, headerNames));
+                    .EndComposite(new DataGridArgs(contact.ID.ToString(), counter.X, 0, headerNames));
 
                 var con2 = mainDataGrid.BeginComposite(contact.ID.ToString() + "2")
                     .AddText(0, 0, contact.Address1)
                     .AddText(0, 1, contact.Address2)
                     .AddText(0, 2, contact.Address3).SetMouseOverColorOnContainer<StackPanel, DataGrid>(Brushes.Aqua)
-                    .EndComposite(new DataGridArgs(contact.ID.ToString(), x.X, 1, headerNames));
+                    .EndComposite(new DataGridArgs(contact.ID.ToString(), counter.X, 1, headerNames));
 
                 var con3 = mainDataGrid.BeginComposite(contact.ID.ToString() + "3")
                     .AddText(0, 0, contact.Phone1).AddText(0, 1, contact.Phone2).AddText(0, 2, " ").SetMouseOverColorOnContainer<StackPanel, DataGrid>(Brushes.Aqua)
-                    .EndComposite(new DataGridArgs(contact.ID.ToString(), x.X, 2, headerNames));
+                    .EndComposite(new DataGridArgs(contact.ID.ToString(), counter.X, 2, headerNames));
 
                 var con4 = mainDataGrid.BeginComposite(contact.ID.ToString() + "4")
                     .AddText(0, 0, contact.Email).AddText(0, 1, contact.Notes).AddText(0, 2, " ").SetMouseOverColorOnContainer<StackPanel, DataGrid>(Brushes.Aqua)
-                    .EndComposite(new DataGridArgs(contact.ID.ToString(), x.X, 3, headerNames));
+                    .EndComposite(new DataGridArgs(contact.ID.ToString(), counter.X, 3, headerNames));
 
                 // These updates look up the name cell by the key returned from its composite, so
                 // they must run after EndComposite has added it to the grid.
                 mainDataGrid.UpdateByKey<TextBlock, DataGrid>(con.GetKey(), 0, 0, (obj) => { obj.FontWeight = FontWeights.Bold; });
                 mainDataGrid.UpdateByKey<TextBlock, DataGrid>(con.GetKey(), 0, 1, (obj) => { obj.Foreground = Brushes.Transparent; });
                 mainDataGrid.UpdateByKey<TextBlock, DataGrid>(con.GetKey(), 0, 2, (obj) => { obj.Foreground = Brushes.Transparent; });
-                x.X++;
+                counter.X++;
             }
             // A zero column count means no composite was added, so the file held no readable
             // contact. In that case one sample row is shown, appended to the file and added to
@@ -152,10 +151,10 @@ namespace FunDemo
                 // The sample record is written with no leading '^', so it only parses as its own
                 // record because, with no readable contact, fileContents holds nothing that forms
                 // a record. It stores the same text as the grid row above.
-                var fileContents2 = exampleKey + "~" + "Example Name" + "~" + "Address 1 goes here." + "~" + "Address 2 goes here." + "~" + "Address 3 goes here." + "~" + "Phone 1 goes here." + "~" + "Phone 2 goes here." + "~" + "Email goes here." + "~" + "Notes go here.";
+                var sampleRecord = exampleKey + "~" + "Example Name" + "~" + "Address 1 goes here." + "~" + "Address 2 goes here." + "~" + "Address 3 goes here." + "~" + "Phone 1 goes here." + "~" + "Phone 2 goes here." + "~" + "Email goes here." + "~" + "Notes go here.";
                 // Saving the sample keeps its GUID, so the next start loads the same contact
                 // instead of creating another one.
-                Helpers.writeValue("Contacts.txt", fileContents + fileContents2);
+                Helpers.writeValue("Contacts.txt", fileContents + sampleRecord);
                 var newContact = new Contact(new Guid(exampleKey), "Example Name", "Address 1 goes here.", "Address 2 goes here.", "Address 3 goes here.", "Phone 1 goes here.", "Phone 2 goes here.", "Email goes here.", "Notes go here.");
                 GlobalVars.ContactList.Add(newContact);
             }
@@ -172,14 +171,9 @@ namespace FunDemo
             // reflects the final item set before scrolling and selection.
             CollectionViewSource.GetDefaultView(mainDataGrid.ItemsSource).Refresh();
 
-            var scrollToLastItem = new Action(() =>
-            {
-                Helpers.scrollToLastItemInGrid(mainDataGrid);
-            });
-
             // Scrolling to the last item first and then bringing item 0 into view leaves the top
             // row showing; item 0 always exists because of the fallback.
-            scrollToLastItem();
+            Helpers.scrollToLastItemInGrid(mainDataGrid);
 
             // Select the first line
             mainDataGrid.SelectedIndex = 0;
@@ -295,33 +289,33 @@ namespace FunDemo
             mainDataGrid.RemoveAll();
 
             GlobalVars.FilteredList = GlobalVars.ContactList.FindAll(contact => letter == "ALL" || contact.Name.StartsWith(letter, StringComparison.OrdinalIgnoreCase));
-            var x = new Counter(0);
+            var counter = new Counter(0);
             foreach (var contact in GlobalVars.FilteredList)
             {
                 var con = mainDataGrid.BeginComposite(contact.ID.ToString() + "1")
-                    .AddText(0, 0, x.X + " - " + contact.Name)
+                    .AddText(0, 0, counter.X + " - " + contact.Name)
                     .AddText(0, 1, contact.ID.ToString())
                     .AddText(0, 2, contact.Name).SetMouseOverColorOnContainer<StackPanel, DataGrid>(Brushes.Aqua)
-                    .EndComposite(new DataGridArgs(contact.ID.ToString(), x.X, 0));
+                    .EndComposite(new DataGridArgs(contact.ID.ToString(), counter.X, 0));
 
                 mainDataGrid.BeginComposite(contact.ID.ToString() + "2")
                     .AddText(0, 0, contact.Address1)
                     .AddText(0, 1, contact.Address2)
                     .AddText(0, 2, contact.Address3).SetMouseOverColorOnContainer<StackPanel, DataGrid>(Brushes.Aqua)
-                    .EndComposite(new DataGridArgs(contact.ID.ToString(), x.X, 1));
+                    .EndComposite(new DataGridArgs(contact.ID.ToString(), counter.X, 1));
 
                 mainDataGrid.BeginComposite(contact.ID.ToString() + "3")
                     .AddText(0, 0, contact.Phone1).AddText(0, 1, contact.Phone2).AddText(0, 2, " ").SetMouseOverColorOnContainer<StackPanel, DataGrid>(Brushes.Aqua)
-                    .EndComposite(new DataGridArgs(contact.ID.ToString(), x.X, 2));
+                    .EndComposite(new DataGridArgs(contact.ID.ToString(), counter.X, 2));
 
                 mainDataGrid.BeginComposite(contact.ID.ToString() + "4")
                     .AddText(0, 0, contact.Email).AddText(0, 1, contact.Notes).AddText(0, 2, " ").SetMouseOverColorOnContainer<StackPanel, DataGrid>(Brushes.Aqua)
-                    .EndComposite(new DataGridArgs(contact.ID.ToString(), x.X, 3));
+                    .EndComposite(new DataGridArgs(contact.ID.ToString(), counter.X, 3));
 
                 mainDataGrid.UpdateByKey<TextBlock, DataGrid>(con.GetKey(), 0, 0, (obj) => { obj.FontWeight = FontWeights.Bold; });
                 mainDataGrid.UpdateByKey<TextBlock, DataGrid>(con.GetKey(), 0, 1, (obj) => { obj.Foreground = Brushes.Transparent; });
                 mainDataGrid.UpdateByKey<TextBlock, DataGrid>(con.GetKey(), 0, 2, (obj) => { obj.Foreground = Brushes.Transparent; });
-                x.X++;
+                counter.X++;
             }
             // The (0,0) text is what Add and Edit test for; the blank (0,1) line stands where the
             // other rows keep their ID, which Edit and Delete read.
